@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using Runtime.Modules;
+using Runtime.Tools.TableTools;
+using UnityEngine;
+
+namespace Runtime.Commands
+{
+    /// <summary>
+    /// Expects param in the order [factoryId, lineId, processId]. It fails without change when
+    /// coins are below the table unlockCost.
+    /// </summary>
+    public class UnlockProcessCmd : ICommand<List<int>>
+    {
+        public bool Do(List<int> param)
+        {
+            int factoryId = param[0];
+            int lineId = param[1];
+            int processId = param[2];
+            int cost = Project.Framework.Singleton<ProcessStationTable>.Instance.GetTbInt(processId.ToString(), "unlockCost");
+            if (UserModel.Instance.GetMoney() < cost)
+            {
+                return false;
+            }
+            // UnlockProcessStation ignores stations that are already unlocked, but the cost is
+            // still charged after it.
+            FactoryModel.Instance.UnlockProcessStation(factoryId, lineId, processId);
+            UserModel.Instance.UseMoney(cost);
+            return true;
+        }
+    }
+}

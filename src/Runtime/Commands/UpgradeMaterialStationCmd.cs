@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using Runtime.Modules;
+
+namespace Runtime.Commands
+{
+    /// <summary>
+    /// Expects data in the order [factoryId, lineId]. The cost is read at the current level, before
+    /// the level-up.
+    /// </summary>
+    public class UpgradeMaterialStationCmd : ICommand<List<int>>
+    {
+        public bool Do(List<int> data)
+        {
+            int factoryId = data[0];
+            int lineId = data[1];
+            int nowLv = FactoryModel.Instance.GetMaterialStationLv(factoryId, lineId);
+            int needMoney = Project.Framework.Singleton<MaterialStationLvTable>.Instance.GetTbInt(nowLv.ToString(), "cost");
+            // The level rises even if UseMoney then declines for lack of funds, because UseMoney
+            // returns quietly.
+            FactoryModel.Instance.LvUpMaterialStation(factoryId, lineId);
+            UserModel.Instance.UseMoney(needMoney);
+            TaskRecordModel.Instance.AddStationLvUp();
+            return true;
+        }
+    }
+}

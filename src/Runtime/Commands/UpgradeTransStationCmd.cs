@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using Project.Framework.Runtime;
+using Runtime.Controller;
+using Runtime.Modules;
+using Runtime.Views;
+
+namespace Runtime.Commands
+{
+    /// <summary>
+    /// Spends money to raise a transport station one level; data holds the factory id, then the
+    /// station id.
+    /// </summary>
+    public class UpgradeTransStationCmd : ICommand<List<int>>
+    {
+        public bool Do(List<int> data)
+        {
+            var factoryId = data[0];
+            var stationId = data[1];
+            var lv = FactoryModel.Instance.GetTransStationLv(factoryId, stationId);
+            // Reads the level-up cost for the current level, before LvUpTransStation changes it.
+            var cost = TransStationLvTable.Instance.GetTbInt(lv.ToString(), "lvUpCost");
+            FactoryModel.Instance.LvUpTransStation(factoryId, stationId);
+            UserModel.Instance.UseMoney(cost);
+            TaskRecordModel.Instance.AddStationLvUp(1);
+            return true;
+        }
+    }
+}

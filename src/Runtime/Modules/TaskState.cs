@@ -1,0 +1,12 @@
+namespace Runtime.Modules
+{
+    /// <summary>
+    /// Default is Begin.
+    /// </summary>
+    public enum TaskState
+    {
+        Begin = 0,
+        Running = 1,
+        Finished = 2,
+    }
+}

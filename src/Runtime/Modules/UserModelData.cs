@@ -1,0 +1,8 @@
+namespace Runtime.Modules
+{
+    public class UserModelData : IModelData
+    {
+        //货币的数量
+        public int money = 1000;
+    }
+}

@@ -1,0 +1,32 @@
+using Runtime.Modules;
+using UnityEngine;
+
+namespace Runtime.Objects
+{
+public class Product: MonoBehaviour
+{
+    private float priceAdd; // 必须走完线程的最终售价加成
+    private int productId;
+    private int price; // 线程起点的初始价格
+    bool isAddToLine;
+    public int ProductId => productId;
+    /// <summary>
+    /// price defaults to 0 when a caller gives only the id.
+    /// </summary>
+    public void Init(int productId, int price = 0)
+    {
+        this.productId = productId;
+        this.price = price;
+        ShowProduct(productId);
+    }
+    
+    void ShowProduct(int i)
+    {
+    }
+    public void Destroy()
+    {
+        // The one second delay leaves the object visible briefly after processing.
+        Destroy(gameObject, 1);
+    }
+}
+}
