@@ -1,6 +1,5 @@
 using System;
 using TalsaLix;
-using DefaultNamespace;
 using Runtime.Modules;
 using UnityEngine;
 

@@ -50,7 +50,7 @@ public class LineObj : MonoBehaviour
         // 获取运输站
         int transStationId = Singleton<FactoryInterface>.Instance.GetTransStationId(lineId);
         // 获取加工站1，这里是加工站列表
-        int[] processStationIds = Singleton<FactoryInterface>.Instance.GetProcessStationIds(lineId);
+        int[] processStationIds = Singleton<FactoryModel>.Instance.GetProcessStations(lineId).ToArray();
         
        Debug.Log($"materialId:{materialId}, boxStationId: {boxStationId}, transStationId: {transStationId}");
         

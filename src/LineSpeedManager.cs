@@ -1,5 +1,4 @@
 using Runtime.Modules;
-using DefaultNamespace;
 /// <summary>
 /// 速度管理器
 /// </summary>

@@ -43,7 +43,7 @@ public class MainScene : MonoBehaviour
 
     private void ShowLines()
     {
-        int[] lineIds = Singleton<FactoryInterface>.Instance.GetFactoryLines(factoryId);
+        var lineIds = Singleton<FactoryInterface>.Instance.GetFactoryLines(factoryId);
         // A line counts as unlocked only if it has line data; other lines get no object.
         foreach (int lineId in lineIds)
         {

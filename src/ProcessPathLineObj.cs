@@ -1,7 +1,5 @@
-using cfg;
 using DG.Tweening;
 using Runtime.Commands;
-using Runtime.Data;
 using Runtime.Modules;
 using Runtime.Modules.Task;
 using System;

@@ -1,6 +1,6 @@
 using System;
 using FenvaDex.Union;
-using FenvaDex.Union.LGSDKDevKit;
+using static FenvaDex.Union.LGSDKDevKit;
 using Runtime.SDK;
 
 public class SDKRealNameInfo

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 using Runtime.Commands;
-using Runtime.Data;
 using Runtime.Modules;
 
 public class TaskInfoObj : MonoBehaviour, IPointerClickHandler

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using Runtime.Tools;
 using Spine.Unity;
-using Spine.Unity.AttachmentTools;
 using UnityEngine;
 
 /// <summary>

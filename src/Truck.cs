@@ -5,15 +5,6 @@ using UnityEngine;
 using DG.Tweening;
 using System.Collections.Generic;
 
-/// <summary>
-/// The cycle is idle, then ready (a worker has been assigned), then go, then goback, then back to
-/// idle.
-/// </summary>
-public enum TruckState
-{
-    idle, ready, go, goback
-}
-
 public class Truck : MonoBehaviour
 {
     public float speed;
@@ -231,10 +222,10 @@ public class Truck : MonoBehaviour
         int lineId = transform.parent.GetComponent<TransStationObj>().GetLineId();
         //TransStationLvTable
         int transLv = Singleton<FactoryModel>.Instance.GetTransStationLv(factoryId, lineId);
-        int rise = Singleton<TransStationLvTable>.Instance.GetTbInt(transLv, "rise");
-        int probability = Singleton<TransStationLvTable>.Instance.GetTbInt(transLv, "probability");
+        int rise = Singleton<TransStationLvTable>.Instance.GetTbInt(transLv.ToString(), "rise");
+        int probability = Singleton<TransStationLvTable>.Instance.GetTbInt(transLv.ToString(), "probability");
         // multiple is read from an integer column and stored as a float.
-        float multiple = Singleton<TransStationLvTable>.Instance.GetTbInt(transLv, "multiple");
+        float multiple = Singleton<TransStationLvTable>.Instance.GetTbInt(transLv.ToString(), "multiple");
         // The crit roll is in 0 to 9999, so probability counts parts per 10000, and any roll above
         // it cancels the bonus.
         int crit = UnityEngine.Random.Range(0, 10000);

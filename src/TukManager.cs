@@ -7,7 +7,6 @@ using Runtime.Commands;
 using Runtime.Modules;
 using Runtime.Modules.Task;
 using Runtime.Tools;
-using Runtime.Views;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

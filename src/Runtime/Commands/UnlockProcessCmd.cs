@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Runtime.Modules;
-using Runtime.Tools.TableTools;
 using UnityEngine;
 
 namespace Runtime.Commands

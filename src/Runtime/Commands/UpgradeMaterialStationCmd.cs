@@ -19,7 +19,7 @@ namespace Runtime.Commands
             // returns quietly.
             FactoryModel.Instance.LvUpMaterialStation(factoryId, lineId);
             UserModel.Instance.UseMoney(needMoney);
-            TaskRecordModel.Instance.AddStationLvUp();
+            TaskRecordModel.Instance.AddStationLvUp(1);
             return true;
         }
     }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Project.Framework.Runtime;
 using Runtime.Modules;
-using Runtime.Views;
 
 namespace Runtime.Commands
 {

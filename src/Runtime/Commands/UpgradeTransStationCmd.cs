@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Project.Framework.Runtime;
-using Runtime.Controller;
 using Runtime.Modules;
-using Runtime.Views;
 
 namespace Runtime.Commands
 {

@@ -1,6 +1,5 @@
 using FenvaDex.Union;
 using FenvadexSDK.Ad.Runtime.Scripts;
-using Runtime.UI;
 
 namespace Runtime.SDK
 {

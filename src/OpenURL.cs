@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// 打开链接
+/// </summary>
+public class OpenURL : MonoBehaviour
+{
+    public void OpenUrl(string url)
+    {
+    }
+}

@@ -1,0 +1,2 @@
+global using Project.Framework;
+global using Project.Framework.Runtime;

@@ -1,0 +1,9 @@
+namespace Project.Framework
+{
+    /// <summary>
+    /// 存档数据标记接口。
+    /// </summary>
+    public interface IModelData
+    {
+    }
+}

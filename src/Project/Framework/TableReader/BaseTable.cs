@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+
+namespace Project.Framework.TableReader
+{
+    /// <summary>
+    /// 配置表：Resources/Tables/{tableName} 的 csv，第一行是字段名，第一列是行的 key。
+    /// </summary>
+    public class BaseTable<T> : Singleton<T> where T : class, new()
+    {
+        protected string tableName;
+        private readonly Dictionary<string, Dictionary<string, string>> _rows = new Dictionary<string, Dictionary<string, string>>();
+
+        public void Init()
+        {
+            _rows.Clear();
+            var text = Resources.Load<TextAsset>("Tables/" + tableName).text;
+            string[] fields = null;
+            foreach (var rawLine in text.Split('\n'))
+            {
+                var line = rawLine.TrimEnd('\r');
+                if (line.Trim().Length == 0)
+                {
+                    continue;
+                }
+
+                var cells = line.Split(',');
+                if (fields == null)
+                {
+                    fields = cells;
+                    continue;
+                }
+
+                var row = new Dictionary<string, string>();
+                for (int i = 0; i < fields.Length; i++)
+                {
+                    row[fields[i].Trim()] = i < cells.Length ? cells[i].Trim() : "";
+                }
+                _rows[cells[0].Trim()] = row;
+            }
+        }
+
+        public Dictionary<string, Dictionary<string, string>> GetTB()
+        {
+            return _rows;
+        }
+
+        // 没有这一行或这一列会抛 KeyNotFoundException
+        public string GetTbStr(string key, string field)
+        {
+            return _rows[key][field];
+        }
+
+        // 空格子读作 0
+        public int GetTbInt(string key, string field)
+        {
+            var str = GetTbStr(key, field);
+            return str.Length == 0 ? 0 : int.Parse(str, CultureInfo.InvariantCulture);
+        }
+
+        public float GetTbFloat(string key, string field)
+        {
+            var str = GetTbStr(key, field);
+            return str.Length == 0 ? 0f : float.Parse(str, CultureInfo.InvariantCulture);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Runtime.Objects
+{
+public partial class ProcessStationObj
+    {
+        void PlayProcessAnimation()
+        {
+        }
+    }
+}

@@ -1,0 +1,89 @@
+// Stand-in for the Spine runtime's AnimationState and TrackEntry: plays blank animations over time and raises their callbacks.
+using System;
+using System.Collections.Generic;
+
+namespace Spine
+{
+    public delegate void TrackEntryDelegate(TrackEntry trackEntry);
+
+    public delegate void TrackEntryEventDelegate(TrackEntry trackEntry, Event e);
+
+    public class TrackEntry
+    {
+        public int TrackIndex { get; internal set; }
+        public Animation Animation { get; internal set; }
+        public bool Loop { get; set; }
+        public float TrackTime { get; set; }
+        internal bool started;
+    }
+
+    public class AnimationState
+    {
+        readonly AnimationStateData data;
+        readonly List<TrackEntry> tracks = new List<TrackEntry>();
+
+        public float TimeScale { get; set; } = 1f;
+
+        public event TrackEntryDelegate Start;
+        public event TrackEntryDelegate Complete;
+        public event TrackEntryEventDelegate Event;
+
+        public AnimationState(AnimationStateData data)
+        {
+            this.data = data;
+        }
+
+        // The entry raises Start on the next Update, so listeners added before then hear it.
+        public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
+        {
+            var entry = new TrackEntry { TrackIndex = trackIndex, Animation = data.SkeletonData.FindAnimation(animationName), Loop = loop };
+            while (tracks.Count <= trackIndex) tracks.Add(null);
+            tracks[trackIndex] = entry;
+            return entry;
+        }
+
+        public TrackEntry GetCurrent(int trackIndex)
+        {
+            return trackIndex < tracks.Count ? tracks[trackIndex] : null;
+        }
+
+        public void ClearTrack(int trackIndex)
+        {
+            if (trackIndex < tracks.Count) tracks[trackIndex] = null;
+        }
+
+        // Advances every track by delta seconds (times TimeScale): Start first, then per cycle the events at
+        // half the duration and Complete at its end; a non-looping entry completes once and holds there.
+        public void Update(float delta)
+        {
+            delta *= TimeScale;
+            for (int i = 0; i < tracks.Count; i++)
+            {
+                TrackEntry entry = tracks[i];
+                if (entry == null) continue;
+                if (!entry.started)
+                {
+                    entry.started = true;
+                    Start?.Invoke(entry);
+                    if (tracks[i] != entry) continue;
+                }
+                float d = entry.Animation.Duration, from = entry.TrackTime, to = from + delta;
+                entry.TrackTime = to;
+                if (!entry.Loop)
+                {
+                    from = Math.Min(from, d);
+                    to = Math.Min(to, d);
+                }
+                for (float cycle = MathF.Floor(from / d) * d; cycle < to && tracks[i] == entry; cycle += d)
+                {
+                    float half = cycle + d / 2f;
+                    if (half > from && half <= to)
+                        foreach (var eventData in entry.Animation.Events)
+                            if (tracks[i] == entry) Event?.Invoke(entry, new Spine.Event(d / 2f, eventData));
+                    if (cycle + d <= to && tracks[i] == entry) Complete?.Invoke(entry);
+                    if (!entry.Loop) break;
+                }
+            }
+        }
+    }
+}
