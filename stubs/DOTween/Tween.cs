@@ -24,6 +24,9 @@ namespace DG.Tweening
 
         internal bool TargetGone => target is not null && target == null;
 
+        // Times within this of a mark count as reaching it, so sums of float frame times land on the marks.
+        internal const float Epsilon = 1e-4f;
+
         // Moves the tween to local time t (clamped to its duration); true once it has reached the end.
         internal bool Goto(float t)
         {
@@ -33,7 +36,7 @@ namespace DG.Tweening
                 OnStart();
             }
             float from = elapsed;
-            elapsed = Math.Min(t, duration);
+            elapsed = t + Epsilon >= duration ? duration : Math.Max(t, 0f);
             Apply(from, elapsed);
             if (elapsed < duration) return false;
             onComplete?.Invoke();
@@ -75,7 +78,6 @@ namespace DG.Tweening
 
         internal Sequence()
         {
-            ease = Ease.Linear;
         }
 
         public Sequence Append(Tween t)
@@ -107,9 +109,9 @@ namespace DG.Tweening
                 if (killed) return;
                 if (callback != null)
                 {
-                    if (at <= to && (at > from || first)) callback();
+                    if (at <= to + Epsilon && (at > from + Epsilon || first)) callback();
                 }
-                else if (at <= to && !(tween.started && tween.elapsed >= tween.duration))
+                else if (at <= to + Epsilon && !(tween.started && tween.elapsed >= tween.duration))
                 {
                     tween.Goto(to - at);
                 }

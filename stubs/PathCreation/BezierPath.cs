@@ -43,7 +43,6 @@ namespace PathCreation
         {
         }
 
-        public bool IsClosed => isClosed;
         public int NumSegments => isClosed ? points.Count / 3 : (points.Count - 1) / 3;
 
         public Vector3[] GetPointsInSegment(int segmentIndex)

@@ -10,7 +10,6 @@ namespace Spine
 
     public class TrackEntry
     {
-        public int TrackIndex { get; internal set; }
         public Animation Animation { get; internal set; }
         public bool Loop { get; set; }
         public float TrackTime { get; set; }
@@ -19,6 +18,7 @@ namespace Spine
 
     public class AnimationState
     {
+        const float Epsilon = 1e-4f;
         readonly AnimationStateData data;
         readonly List<TrackEntry> tracks = new List<TrackEntry>();
 
@@ -36,7 +36,7 @@ namespace Spine
         // The entry raises Start on the next Update, so listeners added before then hear it.
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            var entry = new TrackEntry { TrackIndex = trackIndex, Animation = data.SkeletonData.FindAnimation(animationName), Loop = loop };
+            var entry = new TrackEntry { Animation = data.SkeletonData.FindAnimation(animationName), Loop = loop };
             while (tracks.Count <= trackIndex) tracks.Add(null);
             tracks[trackIndex] = entry;
             return entry;
@@ -67,21 +67,18 @@ namespace Spine
                     Start?.Invoke(entry);
                     if (tracks[i] != entry) continue;
                 }
-                float d = entry.Animation.Duration, from = entry.TrackTime, to = from + delta;
-                entry.TrackTime = to;
-                if (!entry.Loop)
-                {
-                    from = Math.Min(from, d);
-                    to = Math.Min(to, d);
-                }
+                // A mark is reached when it lies in (from, to], both ends moved up by Epsilon so that
+                // sums of float frame times land on the marks.
+                float d = entry.Animation.Duration, from = entry.TrackTime + Epsilon, to = from + delta;
+                entry.TrackTime += delta;
                 for (float cycle = MathF.Floor(from / d) * d; cycle < to && tracks[i] == entry; cycle += d)
                 {
+                    if (!entry.Loop && cycle > 0f) break;
                     float half = cycle + d / 2f;
                     if (half > from && half <= to)
                         foreach (var eventData in entry.Animation.Events)
-                            if (tracks[i] == entry) Event?.Invoke(entry, new Spine.Event(d / 2f, eventData));
+                            if (tracks[i] == entry) Event?.Invoke(entry, new Spine.Event(eventData));
                     if (cycle + d <= to && tracks[i] == entry) Complete?.Invoke(entry);
-                    if (!entry.Loop) break;
                 }
             }
         }

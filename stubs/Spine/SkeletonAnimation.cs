@@ -21,8 +21,8 @@ namespace Spine.Unity
     // A world-space skeleton; its state advances every frame by game time times timeScale.
     public class SkeletonAnimation : MonoBehaviour
     {
-        // Blank skeletons need no asset: without one a blank data asset is made on Awake.
-        public SkeletonDataAsset skeletonDataAsset;
+        // Blank skeletons need no asset from the host: each component starts with a blank one (copies share their original's).
+        public SkeletonDataAsset skeletonDataAsset = ScriptableObject.CreateInstance<SkeletonDataAsset>();
         public float timeScale = 1f;
 
         public Skeleton skeleton;
@@ -32,7 +32,6 @@ namespace Spine.Unity
 
         void Awake()
         {
-            if (skeletonDataAsset == null) skeletonDataAsset = ScriptableObject.CreateInstance<SkeletonDataAsset>();
             var data = skeletonDataAsset.GetAnimationStateData();
             skeleton = new Skeleton(data.SkeletonData);
             state = new Spine.AnimationState(data);
@@ -47,7 +46,7 @@ namespace Spine.Unity
     // The UI counterpart of SkeletonAnimation, drawn on a canvas.
     public class SkeletonGraphic : MaskableGraphic
     {
-        public SkeletonDataAsset skeletonDataAsset;
+        public SkeletonDataAsset skeletonDataAsset = ScriptableObject.CreateInstance<SkeletonDataAsset>();
         public float timeScale = 1f;
 
         public Skeleton Skeleton { get; private set; }
@@ -55,8 +54,6 @@ namespace Spine.Unity
 
         protected override void Awake()
         {
-            base.Awake();
-            if (skeletonDataAsset == null) skeletonDataAsset = ScriptableObject.CreateInstance<SkeletonDataAsset>();
             var data = skeletonDataAsset.GetAnimationStateData();
             Skeleton = new Skeleton(data.SkeletonData);
             AnimationState = new Spine.AnimationState(data);

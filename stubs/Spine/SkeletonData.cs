@@ -49,11 +49,9 @@ namespace Spine
     public class Event
     {
         public EventData Data { get; }
-        public float Time { get; }
 
-        public Event(float time, EventData data)
+        public Event(EventData data)
         {
-            Time = time;
             Data = data;
         }
     }
@@ -81,19 +79,13 @@ namespace Spine
     public class Bone
     {
         // Blank skeletons have every bone at the skeleton's origin.
-        public float WorldX { get; set; }
-        public float WorldY { get; set; }
+        public float WorldX { get; }
+        public float WorldY { get; }
     }
 
     public class Slot
     {
-        public string Name { get; }
         public Bone Bone { get; } = new Bone();
-
-        public Slot(string name)
-        {
-            Name = name;
-        }
     }
 
     public class Skeleton
@@ -123,7 +115,7 @@ namespace Spine
         {
             if (!slots.TryGetValue(slotName, out var slot))
             {
-                slot = new Slot(slotName);
+                slot = new Slot();
                 slots[slotName] = slot;
             }
             return slot;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's asset types: TextAsset, Texture2D, Sprite, Material, Shader, AudioClip (engine not available here).
+// Stand-in for UnityEngine's asset types: TextAsset, Texture2D, Sprite, Material, AudioClip (engine not available here).
 using System.Text;
 
 namespace UnityEngine
@@ -16,15 +16,10 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public virtual int width { get; set; } = 64;
-        public virtual int height { get; set; } = 64;
+        public int width = 64, height = 64;
     }
 
-    public class Texture2D : Texture
-    {
-        public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
+    public class Texture2D : Texture { }
 
     public class Sprite : Object
     {
@@ -50,21 +45,10 @@ namespace UnityEngine
             => new Sprite(texture, rect, pivot, pixelsPerUnit);
     }
 
-    public class Shader : Object
-    {
-    }
-
     public class Material : Object
     {
-        public Shader shader;
-        public Color color = Color.white;
         public Vector2 mainTextureOffset;
-        public Material(Shader shader) { this.shader = shader; }
-        internal Material() { }
     }
 
-    public class AudioClip : Object
-    {
-        public float length = 1f;
-    }
+    public class AudioClip : Object { }
 }

@@ -49,15 +49,8 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public int sortingOrder;
         public string sortingLayerName = "Default";
-        [SerializeField] Material m_Material;
-        public Material material
-        {
-            get => m_Material != null ? m_Material : m_Material = new Material((Shader)null);
-            set => m_Material = value;
-        }
     }
 
     public class MeshRenderer : Renderer { }
@@ -65,8 +58,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
-        public Color color = Color.white;
-        public bool flipX;
         [SerializeField] Vector2 m_Size;
         // Sliced/tiled size; otherwise the sprite's size in world units.
         public Vector2 size
@@ -84,33 +75,24 @@ namespace UnityEngine
         public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public readonly List<string> triggers = new List<string>();
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0f) => currentState = stateName;
+        public void Play(string stateName) => currentState = stateName;
         public void SetTrigger(string name) => triggers.Add(name);
         public void SetBool(string name, bool value) => parameters[name] = value;
     }
 
-    // Plays nothing; keeps the settings and what was played (a clip "plays" for its length).
+    // Plays nothing; keeps the settings and what was played.
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop, mute;
         public readonly List<AudioClip> oneShots = new List<AudioClip>();
-        double playStart = double.NegativeInfinity;
 
-        public bool isPlaying => clip != null && enabled && (loop ? playStart > double.NegativeInfinity : Time.unscaledNow < playStart + clip.length);
-        public void Play() => playStart = Time.unscaledNow;
-        public void Stop() => playStart = double.NegativeInfinity;
-        public void PlayOneShot(AudioClip c, float volumeScale = 1f) => oneShots.Add(c);
+        public bool isPlaying { get; private set; }
+        public void Play() => isPlaying = true;
+        public void PlayOneShot(AudioClip c) => oneShots.Add(c);
     }
 
-    public class Canvas : Behaviour
-    {
-        public int sortingOrder;
-    }
+    public class Canvas : Behaviour { }
 
-    public class CanvasGroup : Behaviour
-    {
-        public float alpha = 1f;
-    }
+    public class CanvasGroup : Behaviour { }
 }

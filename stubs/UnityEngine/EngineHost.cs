@@ -24,7 +24,7 @@ namespace UnityEngine
         }
 
         // One frame in which the pointer is pressed and released on the object: pointer down/up/click handlers
-        // (bubbling up to the first parent that has one), OnMouseDown/OnMouseUp, and the mouse button state.
+        // (each bubbling up to the first parent that has one), OnMouseUp, and the mouse button down/held/up.
         // False when the object is inactive or nothing took the click.
         public static bool Click(GameObject target)
         {
@@ -36,17 +36,15 @@ namespace UnityEngine
             Runtime.Frame(() =>
             {
                 var data = new PointerEventData(EventSystem.current) { position = pos };
-                handled |= Send<IPointerDownHandler>(target, h => h.OnPointerDown(data), data);
-                handled |= Message(target, "OnMouseDown");
-                handled |= Send<IPointerUpHandler>(target, h => h.OnPointerUp(data), data);
-                handled |= Send<IPointerClickHandler>(target, h => h.OnPointerClick(data), data);
+                handled |= Send<IPointerDownHandler>(target, h => h.OnPointerDown(data));
+                handled |= Send<IPointerUpHandler>(target, h => h.OnPointerUp(data));
+                handled |= Send<IPointerClickHandler>(target, h => h.OnPointerClick(data));
                 handled |= Message(target, "OnMouseUp");
-                Message(target, "OnMouseUpAsButton");
             });
             return handled;
         }
 
-        static bool Send<T>(GameObject target, Action<T> call, PointerEventData data)
+        static bool Send<T>(GameObject target, Action<T> call)
         {
             for (var t = target.transform; t != null; t = t.parent)
             {
@@ -74,7 +72,7 @@ namespace UnityEngine
             return any;
         }
 
-        // One frame with the key pressed (GetKeyDown, GetKey and GetKeyUp all true in it).
+        // One frame in which GetKeyDown(key) is true.
         public static void PressKey(KeyCode key)
         {
             Input.keys.Add(key);

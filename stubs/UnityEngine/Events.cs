@@ -78,7 +78,6 @@ namespace UnityEngine.EventSystems
     {
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public Vector2 position;
-        public Vector2 delta;
     }
 
     // Base of the UI components; the loop calls these like any script's messages.

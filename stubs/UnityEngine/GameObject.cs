@@ -2,8 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -15,7 +13,6 @@ namespace UnityEngine
         Transform tr;
 
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] types) : this(name, false)
@@ -32,11 +29,9 @@ namespace UnityEngine
         }
 
         public Transform transform => tr;
-        public GameObject gameObject => this;
         public bool activeSelf => selfActive;
         public bool activeInHierarchy => Alive && InActiveChain && !tr.root.gameObject.isAsset;
         internal bool InActiveChain => selfActive && (tr.parent == null || tr.parent.gameObject.InActiveChain);
-        public Scene scene => SceneManager.GetActiveScene();
 
         public bool CompareTag(string t) => tag == t;
 
@@ -127,7 +122,6 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public override string name { get => go.name; set => go.name = value; }
-        public string tag { get => go.tag; set => go.tag = value; }
         public bool CompareTag(string t) => go.tag == t;
 
         public T GetComponent<T>() => go.GetComponent<T>();
@@ -159,14 +153,11 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Runtime.StartCoroutine(this, routine);
-        public void StopCoroutine(Coroutine routine) => Runtime.StopCoroutines(this, c => c == routine);
-        public void StopCoroutine(IEnumerator routine) => Runtime.StopCoroutines(this, c => c.Root == routine);
         public void StopAllCoroutines() => Runtime.StopCoroutines(this, c => true);
 
         public void Invoke(string methodName, float time) => Runtime.AddInvoke(this, methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Runtime.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => Runtime.invokes.RemoveAll(i => i.owner == this);
         public void CancelInvoke(string methodName) => Runtime.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        public bool IsInvoking(string methodName) => Runtime.invokes.Exists(i => i.owner == this && i.method == methodName);
     }
 }

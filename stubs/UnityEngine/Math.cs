@@ -123,22 +123,6 @@ namespace UnityEngine
             { float s = MathF.Sqrt(1f + f.z - r.x - u.y) * 2f; return new Quaternion((f.x + r.z) / s, (f.y + u.z) / s, s / 4f, (r.y - u.x) / s); }
         }
 
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                var f = this * Vector3.forward;
-                var u = this * Vector3.up;
-                var r = this * Vector3.right;
-                float ex = MathF.Asin(Mathf.Clamp(-f.y, -1f, 1f)), ey, ez;
-                if (MathF.Abs(f.y) < 0.9999f) { ey = MathF.Atan2(f.x, f.z); ez = MathF.Atan2(r.y, u.y); }
-                else { ey = MathF.Atan2(-r.z, r.x); ez = 0f; }
-                return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
-            }
-            set => this = Euler(value);
-        }
-        static float Wrap(float a) { a %= 360f; return a < 0f ? a + 360f : a; }
-
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
             a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
             a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,

@@ -101,7 +101,6 @@ namespace UnityEngine
             var go = new GameObject(src.name, false);
             map[src] = go;
             go.tag = src.tag;
-            go.layer = src.layer;
             go.SetActiveSilently(src.activeSelf);
             if (src.transform is RectTransform) go.UseRectTransform();
             map[src.transform] = go.transform;

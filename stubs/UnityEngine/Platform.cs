@@ -6,8 +6,6 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsEditor = 7, Android = 11, IPhonePlayer = 8, LinuxPlayer = 13 }
-
     public static class Application
     {
         static string persistent, data, streaming;
@@ -19,9 +17,6 @@ namespace UnityEngine
         public static string streamingAssetsPath { get => streaming ??= Under("streaming"); set => streaming = value; }
         public static string productName = "Game";
         public static string version = "1.0.0";
-        public static string identifier = "com.company.game";
-        public static RuntimePlatform platform = RuntimePlatform.WindowsEditor;
-        public static bool isEditor => platform == RuntimePlatform.WindowsEditor;
 
         public static void Quit()
         {
@@ -39,44 +34,35 @@ namespace UnityEngine
     // Kept in PlayerPrefs.json under persistentDataPath, written on every change.
     public static class PlayerPrefs
     {
-        class Store
-        {
-            public Dictionary<string, int> Ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();
-        }
-
-        static Store store;
+        static Dictionary<string, int> ints;
         static string loadedFrom;
         static string File => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
 
-        static Store Prefs
+        static Dictionary<string, int> Ints
         {
             get
             {
-                if (store == null || loadedFrom != File)
+                if (ints == null || loadedFrom != File)
                 {
                     loadedFrom = File;
-                    store = System.IO.File.Exists(loadedFrom) ? JsonSerializer.Deserialize<Store>(System.IO.File.ReadAllText(loadedFrom)) : new Store();
+                    ints = System.IO.File.Exists(loadedFrom)
+                        ? JsonSerializer.Deserialize<Dictionary<string, int>>(System.IO.File.ReadAllText(loadedFrom))
+                        : new Dictionary<string, int>();
                 }
-                return store;
+                return ints;
             }
         }
 
-        internal static void Reload() => store = null;
+        internal static void Reload() => ints = null;
 
-        public static bool HasKey(string key) => Prefs.Ints.ContainsKey(key) || Prefs.Strings.ContainsKey(key);
-        public static int GetInt(string key, int defaultValue = 0) => Prefs.Ints.TryGetValue(key, out var v) ? v : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => Prefs.Strings.TryGetValue(key, out var v) ? v : defaultValue;
-        public static void SetInt(string key, int value) { DeleteFrom(key); Prefs.Ints[key] = value; Save(); }
-        public static void SetString(string key, string value) { DeleteFrom(key); Prefs.Strings[key] = value; Save(); }
-        public static void DeleteKey(string key) { DeleteFrom(key); Save(); }
-        public static void Save() => System.IO.File.WriteAllText(File, JsonSerializer.Serialize(Prefs));
-
-        static void DeleteFrom(string key)
+        public static bool HasKey(string key) => Ints.ContainsKey(key);
+        public static int GetInt(string key, int defaultValue = 0) => Ints.TryGetValue(key, out var v) ? v : defaultValue;
+        public static void SetInt(string key, int value)
         {
-            Prefs.Ints.Remove(key);
-            Prefs.Strings.Remove(key);
+            Ints[key] = value;
+            Save();
         }
+        public static void Save() => System.IO.File.WriteAllText(File, JsonSerializer.Serialize(Ints));
     }
 
     public static class Resources

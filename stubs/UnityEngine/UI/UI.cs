@@ -8,20 +8,17 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
         [SerializeField] Material m_Material;
 
         public virtual Material material
         {
-            get => m_Material != null ? m_Material : m_Material = new Material((Shader)null) { name = "Default UI Material" };
+            get => m_Material != null ? m_Material : m_Material = new Material { name = "Default UI Material" };
             set => m_Material = value;
         }
         public RectTransform rectTransform => transform as RectTransform;
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-    }
+    public abstract class MaskableGraphic : Graphic { }
 
     public class Image : MaskableGraphic
     {

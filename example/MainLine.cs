@@ -1,0 +1,9 @@
+/// <summary>
+/// The main scene's production line.
+/// </summary>
+public static class MainLine
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The scenes the game loads, and the panels they show, as the engine's scene files would hold them.
+/// </summary>
+public static class Scenes
+{
+    public const string Loading = "LoadingScene";
+    public const string Main = "TestScene2";
+
+    public static void Register()
+    {
+        RegisterPanels();
+        SceneManager.Register(Loading, 0, BuildLoading);
+        SceneManager.Register(Main, 1, BuildMain);
+    }
+
+    static void BuildLoading()
+    {
+        Host.Make("LoadingScene", null, typeof(LoadingScene));
+        AddAudio();
+    }
+
+    static void BuildMain()
+    {
+        var camera = Host.Make("Main Camera", null, typeof(Camera));
+        camera.tag = "MainCamera";
+        camera.GetComponent<Camera>().orthographicSize = 6.67f;
+        Host.Add<CameraController>(camera, c =>
+        {
+            c.m_camera = camera.GetComponent<Camera>();
+            c.top.SetParent(null);
+            c.top.position = new Vector3(0, 0, 0);
+            c.bottom.SetParent(null);
+            c.bottom.position = new Vector3(0, -20, 0);
+        });
+        AddAudio();
+        Host.Make("GameScene", null, typeof(GameScene));
+        MainLine.Build();
+        MainExtras.Build();
+    }
+
+    static void AddAudio()
+    {
+        var audio = Host.Make("AudioManager");
+        Host.Add<AudioManager>(audio);
+    }
+
+    static void RegisterPanels()
+    {
+        Host.Panel<LoadingPanel>("LoadingPanel");
+        Host.Panel<CadpaPanel>("CadpaPanel");
+        Host.Panel<MainPanel>("MainPanel");
+        Host.Panel<TaskPanel>("TaskPanel");
+        Host.Panel<TaskDetailPanel>("TaskDetailPanel");
+        Host.Panel<MessageBoxPanel>("MessageBoxPanel");
+        Host.Panel<MessageFloatPanel>("MessageFloatPanel");
+        Host.Panel<RewardInfoPanel>("RewardInfoPanel");
+        Host.Panel<TipPanel>("TipPanel");
+    }
+}
