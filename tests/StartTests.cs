@@ -2,6 +2,8 @@ using System.IO;
 using Project.Framework;
 using Runtime.Commands;
 using Runtime.Modules;
+using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class StartTests
@@ -38,5 +40,88 @@ public class StartTests
         var reread = new UserModel();
         reread.InitData();
         Assert.Equal(1025, reread.GetMoney());
+    }
+}
+
+public class LoadingTests
+{
+    static string Text(string path)
+    {
+        var line = Host.VisibleTexts().Find(t => t.StartsWith(path + ": "));
+        return line?.Substring(path.Length + 2);
+    }
+
+    [Fact]
+    public void LoadingSceneOpensTheMainSceneWithMoneyAndTask()
+    {
+        TestGame.Reset();
+        Program.Start();
+        EngineHost.Run(0.5f);
+        Assert.NotNull(Text("UIRoot/LoadingPanel/progressText"));
+
+        EngineHost.Run(2);
+
+        Assert.Equal(Scenes.Main, SceneManager.GetActiveScene().name);
+        Assert.Null(Host.Find("UIRoot/LoadingPanel"));
+        Assert.Equal("1000", Text("UIRoot/MainPanel/moneyText"));
+        Assert.Equal("原料站升到2级[1/2]", Text("UIRoot/TaskPanel/taskInfoText"));
+    }
+
+    [Fact]
+    public void CadpaPanelOpensFromTheLoadingScreenAndClosesOnItsButton()
+    {
+        TestGame.Reset();
+        Program.Start();
+
+        Assert.True(EngineHost.Click(Host.Find("UIRoot/LoadingPanel/cadpaButton")));
+        Assert.True(UIManager.Instance.IsUIShow("CadpaPanel"));
+        EngineHost.Click(Host.Find("UIRoot/CadpaPanel/btn"));
+
+        Assert.False(UIManager.Instance.IsUIShow("CadpaPanel"));
+    }
+
+    [Fact]
+    public void MessageBoxRunsItsCallbackWhenClosed()
+    {
+        TestGame.Reset();
+        Scenes.Register();
+        int retries = 0;
+        UIManager.Instance.ShowUI("MessageBoxPanel", new MessageBoxData("网络错误", () => retries++));
+        EngineHost.Step();
+
+        Assert.Equal("网络错误", Text("UIRoot/MessageBoxPanel/contentText"));
+        EngineHost.Click(Host.Find("UIRoot/MessageBoxPanel/btn"));
+
+        Assert.Equal(1, retries);
+        Assert.False(UIManager.Instance.IsUIShow("MessageBoxPanel"));
+    }
+
+    [Fact]
+    public void PopupPanelKeepsTheCameraFromScrolling()
+    {
+        TestGame.Reset();
+        Program.Start();
+        EngineHost.Run(3);
+        var camera = Camera.main.transform;
+        Host.Panel<PopupPanel>("PopupPanel");
+        UIManager.Instance.ShowUI("PopupPanel");
+        var before = camera.position;
+
+        EngineHost.Drag(new Vector2(540, 800), new Vector2(540, 1400), 10);
+        EngineHost.Run(1);
+        Assert.Equal(before, camera.position);
+
+        UIManager.Instance.CloseUI("PopupPanel");
+        EngineHost.Drag(new Vector2(540, 800), new Vector2(540, 1400), 10);
+        EngineHost.Run(1);
+        Assert.NotEqual(before, camera.position);
+    }
+}
+
+public class PopupPanel : BaseUI
+{
+    public PopupPanel()
+    {
+        UIType = EUIType.Popup;
     }
 }
