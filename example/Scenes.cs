@@ -12,8 +12,13 @@ public static class Scenes
     public static void Register()
     {
         RegisterPanels();
+        MainLine.RegisterPanels();
+        MainExtras.RegisterPanels();
         SceneManager.Register(Loading, 0, BuildLoading);
         SceneManager.Register(Main, 1, BuildMain);
+        PrototypeScene.Register();
+        WebViewScene.Register();
+        PathExamplesScene.Register();
     }
 
     static void BuildLoading()
@@ -51,8 +56,17 @@ public static class Scenes
     {
         Host.Panel<LoadingPanel>("LoadingPanel");
         Host.Panel<CadpaPanel>("CadpaPanel");
-        Host.Panel<MainPanel>("MainPanel");
-        Host.Panel<TaskPanel>("TaskPanel");
+        Host.Panel<MainPanel>("MainPanel", p => p.skillCDTime = 300);
+        Host.Panel<TaskPanel>("TaskPanel", p =>
+        {
+            Host.Add<TaskInfoObj>(p.taskInfoText.gameObject);
+            p.floatGoldInfo.priceTipText.transform.SetParent(p.floatGoldInfo.priceTip, false);
+            var coin = EngineHost.Prefab("coin");
+            coin.AddComponent<RectTransform>();
+            coin.AddComponent<CanvasGroup>();
+            Host.Add<UICurrencyCollect>(coin);
+            p.coinEffectMgr.coin = coin;
+        });
         Host.Panel<TaskDetailPanel>("TaskDetailPanel");
         Host.Panel<MessageBoxPanel>("MessageBoxPanel");
         Host.Panel<MessageFloatPanel>("MessageFloatPanel");

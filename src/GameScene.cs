@@ -16,6 +16,7 @@ public class GameScene : MonoBehaviour
 
     void Start()
     {
+        AudioManager.Instance.PlayMusic();
         UIManager.Instance.ShowUI("MainPanel");
         UIManager.Instance.ShowUI("TaskPanel");
     }

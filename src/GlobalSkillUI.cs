@@ -68,7 +68,7 @@ public class GlobalSkillUI : MonoBehaviour
 		{
 			return;
 		}
-		timeBar.fillAmount -= 0f * Time.deltaTime;
+		timeBar.fillAmount -= 0.05f * Time.deltaTime;
 		if (timeBar.fillAmount == 0f)
 		{
 			StartSkill = false;

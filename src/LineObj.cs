@@ -58,6 +58,8 @@ public class LineObj : MonoBehaviour
         materialStation.Init(factoryId, lineId, materialId, this);
         // 测试代码：加工站
        processStation.Init(factoryId, lineId, this);
+        // 旧版材料站（带动画）同样开工
+        foreach (var station in GetComponentsInChildren<MaterialStation>()) station.Init(factoryId, lineId, materialId, this);
     }
     
     // 产品从生产线上退出之后， 产品不再记录。 
@@ -77,8 +79,9 @@ public class LineObj : MonoBehaviour
 
     public void AddProductToLine(Product product)
     {
-        // Add throws if the product is already on the line.
-        productDistance.Add(product, 0);
+        // Add throws if the product is already on the line. It joins where it stands, so a processed
+        // product goes on from its process station.
+        productDistance.Add(product, pathCreator.path.GetClosestDistanceAlongPath(product.transform.position));
     }
 
     // Update is called once per frame

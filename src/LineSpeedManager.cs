@@ -19,8 +19,9 @@ public class LineSpeedManager:Singleton<LineSpeedManager>
         var stationLv = FactoryModel.Instance.GetProcessStationLv(factoryId, lineId, processId);
         var speed = ProcessingStationLvTable.Instance.GetTbFloat(stationLv.ToString(), "speed");
         var workMultiPara = ProcessStationTable.Instance.GetTbFloat(processId.ToString(), "workMultiPara");
-        // Level speed 2, workMultiPara 1.5 and ProcessSpeed 2 give 6.
-        return GlobalConfig.CalProcessWorkSpeed(speed, workMultiPara) * SkillManager.Instance.ProcessSpeed;
+        // The level speed is seconds a product: speed 2 and workMultiPara 1.5 give 3, and a skill's
+        // ProcessSpeed 2 makes that 1.5.
+        return GlobalConfig.CalProcessWorkSpeed(speed, workMultiPara) / SkillManager.Instance.ProcessSpeed;
     }
 
      public float GetProductMoveSpeed(int factoryId, int lineId)

@@ -7,5 +7,6 @@ public class OpenURL : MonoBehaviour
 {
     public void OpenUrl(string url)
     {
+        Application.OpenURL(url);
     }
 }

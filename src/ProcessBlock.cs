@@ -113,7 +113,7 @@ public class ProcessBlock : Block
     }
 
     /// <summary>
-    /// A click only clears the mood in the full lazy stage (3).
+    /// A click only clears the mood in the full lazy stage (3), and counts as a lazy worker woken.
     /// </summary>
     void OnClickTuk()
     {
@@ -121,6 +121,11 @@ public class ProcessBlock : Block
         {
             AudioManager.Instance.PlayLazyClick();
             ResetLazyState();
+            Singleton<TaskRecordModel>.Instance.AddLazyTukWake(1);
+            if (Singleton<TaskInterface>.Instance.IsCurTaskType(TaskType.LazyTukWake))
+            {
+                Singleton<MsgCenter>.Instance.Send(MsgType.TaskUpdate);
+            }
         }
     }
 

@@ -43,6 +43,7 @@ public class SDKManager : Singleton<SDKManager>
         HandleAndroid();
         HandleRealName();
         HandleAntiAddiction();
+        LGSDKDevKit.Init();
         LGSDKCore.Init(
             lgInitSuccessInfo =>
             {

@@ -41,7 +41,7 @@ public class TaskDetailPanel : BaseUI
         // value is the target; a zero target gives a float division result of NaN or infinity
         // rather than an exception.
         bar.fillAmount = 1.0f * value1 / value;
-        desc += string.Format(" [{0}/{1}]", value1, value);
+        desc = string.Format(desc, value) + string.Format(" [{0}/{1}]", value1, value);
         taskInfo.text = desc;
     }
 

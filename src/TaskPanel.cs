@@ -160,6 +160,7 @@ public class TaskPanel : BaseUI, IPointerClickHandler
         }
 
         taskId = Singleton<Runtime.Modules.TaskModel>.Instance.GetCurTaskId();
+        taskInfoText.GetComponent<TaskInfoObj>().SetTaskId(taskId);
         var info = Singleton<Runtime.Modules.TaskModel>.Instance.GetTaskProgressInfo(taskId);
         var isFinish = info.canFinished;
         var progress = info.progressString;

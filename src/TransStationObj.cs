@@ -1,4 +1,6 @@
+using Runtime.Commands;
 using Runtime.Modules;
+using Runtime.Modules.Task;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -28,6 +30,49 @@ public class TransStationObj : MonoBehaviour
 
         Singleton<MsgCenter>.Instance.Register(MsgType.TransLvUp, OnTransLvUp);
         OnTransLvUp();
+        lvButton.onClick.AddListener(OnClickLv);
+        SetTextContent();
+    }
+
+    int GetLv()
+    {
+        return Singleton<FactoryModel>.Instance.GetTransStationLv(GetFactoryId(), GetLineId());
+    }
+
+    // 等级和升级消耗, 满级显示"等级已满"
+    void SetTextContent()
+    {
+        int lv = GetLv();
+        lvText.text = lv.ToString();
+        bool isMax = lv >= Singleton<TransStationLvTable>.Instance.GetTB().Count;
+        moneyCostText.text = isMax ? "等级已满" : Singleton<TransStationLvTable>.Instance.GetTbInt(lv.ToString(), "lvUpCost").ToString();
+    }
+
+    void OnClickLv()
+    {
+        int lv = GetLv();
+        if (lv >= Singleton<TransStationLvTable>.Instance.GetTB().Count)
+            return;
+        if (Singleton<UserModel>.Instance.GetMoney() < Singleton<TransStationLvTable>.Instance.GetTbInt(lv.ToString(), "lvUpCost"))
+        {
+            AudioManager.Instance.PlayCoinLakeSound();
+            MonoSingleton<UIHelper>.Instance.ShowMoneyLack(GetFactoryId(), GetLineId());
+            return;
+        }
+        List<int> param = new List<int> { GetFactoryId(), GetLineId() };
+        Singleton<CommandManager>.Instance.Execute(new UpgradeTransStationCmd(), param, () =>
+        {
+            // lvupObj是升级特效的模板
+            GameObject effect = Instantiate(lvupObj.gameObject, lvupObj.position, Quaternion.identity);
+            effect.SetActive(true);
+            effect.GetComponent<LvUpEffect>().Play();
+            SetTextContent();
+            if (Singleton<TaskInterface>.Instance.IsCurTaskType(TaskType.StationLvUp) ||
+                Singleton<TaskInterface>.Instance.IsCurTaskType(TaskType.TSLV))
+            {
+                Singleton<MsgCenter>.Instance.Send(MsgType.UpgradeStationLvFinished);
+            }
+        });
     }
 
     /// <summary>

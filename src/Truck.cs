@@ -206,6 +206,7 @@ public class Truck : MonoBehaviour
                 });
             }
 
+            MonoSingleton<UIHelper>.Instance.CurTimeEarnGold = earnMoney;
             Singleton<MsgCenter>.Instance.Send(MsgType.UserMoneyAdd, earnMoney);
             if (Singleton<Runtime.Modules.Task.TaskInterface>.Instance.IsCurTaskType(Runtime.Modules.TaskType.CarNumber))
             {

@@ -85,6 +85,7 @@ public class TukLajiao : MonoBehaviour
         go1.transform.localScale = Vector3.one * 0.5f;
         float internalTime = Random.Range(0.5f, 0.7f);
         go1.transform.DOScale(1, internalTime);
+        go1.GetComponent<UICurrencyCollect>().InitAnimation(targetPos);
     }
 
 

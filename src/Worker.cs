@@ -61,8 +61,8 @@ public class Worker: MonoBehaviour
         var transStationLv=FactoryModel.Instance.GetTransStationLv(GetFactoryId(),GetLineId());
         var transStationWorkerLvSpeed =
             TransStationLvTable.Instance.GetTbFloat(transStationLv.ToString(), "speed");
-        // basicWorkerSpeed is read but only the level and the level table speed feed the result.
-        return GlobalConfig.CalHarmalMoveSpeed(transStationLv, transStationWorkerLvSpeed);
+        // The line's base speed times the level table speed.
+        return GlobalConfig.CalHarmalMoveSpeed(basicWorkerSpeed, transStationWorkerLvSpeed);
     }
 
     private void Update()

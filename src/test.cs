@@ -5,6 +5,7 @@ public class test : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        InitSaveSystem();
     }
 
     /// <summary>

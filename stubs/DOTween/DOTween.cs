@@ -47,7 +47,9 @@ namespace DG.Tweening
             foreach (var t in active.ToArray())
             {
                 if (t.killed) continue;
-                if (t.TargetGone || t.Goto(t.elapsed + dt)) t.killed = true;
+                // As DOTween's safe mode: an error in a tween's callback is logged and ends that tween only.
+                try { if (t.TargetGone || t.Goto(t.elapsed + dt)) t.killed = true; }
+                catch (System.Exception e) { t.killed = true; Debug.LogException(e); }
             }
             active.RemoveAll(t => t.killed);
         }

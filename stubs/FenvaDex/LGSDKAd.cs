@@ -76,20 +76,18 @@ namespace FenvaDex.Union
 
         public abstract void LoadRewardAd(LGRewardVideoAdRequestParams rewardVideoAdRequestParams);
 
-        public abstract void ShowRewardAd(LGShowAdParams showAdParams);
-
         public abstract void Dispose();
     }
 
     /// <summary>
-    /// Android reward video ad, shaped like LGAndroidBannerAd: Java works on the UI thread and every
-    /// event is posted back to the Unity main thread.
+    /// Android reward video ad, shaped like LGAndroidBannerAd: Java loads on the UI thread and each
+    /// load event is posted back to the Unity main thread. The game never calls show (AdManager
+    /// grants rewards itself), so nothing here attaches an interaction listener to the Java ad.
     /// </summary>
     public class LGAndroidRewardVideoAd : LGAbsRewardVideoAd {
         private static string TAG_REWARD = "LG_AD_RewardVideo";
         private AndroidJavaObject androidRewardVideoAd;
         private RewardVideoAdLoadCallback adLoadListener;
-        private RewardVideoAdInteractionCallback adInteractionListener;
 
         public override void Dispose() {
             if (adLoadListener != null) {
@@ -97,12 +95,10 @@ namespace FenvaDex.Union
                 adLoadListener = null;
             }
 
-            if (adInteractionListener != null) {
-                adInteractionListener.Dispose();
-                adInteractionListener = null;
+            if (androidRewardVideoAd != null) {
+                androidRewardVideoAd.Call("destroy");
+                androidRewardVideoAd = null;
             }
-
-            androidRewardVideoAd = null;
         }
 
         public override void LoadRewardAd(LGRewardVideoAdRequestParams rewardVideoAdRequestParams) {
@@ -116,26 +112,6 @@ namespace FenvaDex.Union
                 }
                 catch (Exception ex) {
                     Log.E(TAG_REWARD + "_LoadRewardAd exception " + ex);
-                }
-            });
-            LGAndroidCoreObjectFactory.GetActivity().Call("runOnUiThread", action);
-        }
-
-        public override void ShowRewardAd(LGShowAdParams showAdParams) {
-            if (androidRewardVideoAd == null) {
-                Log.E(TAG_REWARD + "ShowRewardAd -- androidRewardVideoAd is null... ");
-                return;
-            }
-
-            var action = new AndroidJavaRunnable(delegate {
-                try {
-                    adInteractionListener = new RewardVideoAdInteractionCallback(this);
-                    androidRewardVideoAd.Call("setInteractionCallback", adInteractionListener);
-                    androidRewardVideoAd.Call("show", LGAndroidCoreObjectFactory.GetActivity(),
-                        CSharpParamsToAndroidJavaObjectHelper.RitScenesTypeEnumObj(showAdParams));
-                }
-                catch (Exception ex) {
-                    Log.E(TAG_REWARD + "_ShowRewardAd exception " + ex);
                 }
             });
             LGAndroidCoreObjectFactory.GetActivity().Call("runOnUiThread", action);
@@ -165,46 +141,6 @@ namespace FenvaDex.Union
             public void onRewardVideoCached() {
                 if (ad != null && ad.OnRewardAdCached != null)
                     UnityDispatcher.PostTask(delegate { ad.OnRewardAdCached(); });
-            }
-
-            public void Dispose() {
-                ad = null;
-            }
-        }
-
-        /// <summary>
-        /// Reads the C# actions when each event arrives, so actions bound after the load still fire.
-        /// </summary>
-        private class RewardVideoAdInteractionCallback : AndroidJavaProxy, IDisposable {
-            private LGAndroidRewardVideoAd ad;
-
-            public RewardVideoAdInteractionCallback(LGAndroidRewardVideoAd ad) : base(
-                "com.ss.union.game.sdk.ad.ad_mediation.type.LGMediationAdRewardVideoAd$InteractionCallback") {
-                this.ad = ad;
-            }
-
-            private void Post(Func<LGAndroidRewardVideoAd, Action> pick) {
-                var action = ad != null ? pick(ad) : null;
-                if (action != null) UnityDispatcher.PostTask(action);
-            }
-
-            public void onRewardedAdShow() { Post(a => a.OnAdShow_Interaction); }
-
-            public void onRewardClick() { Post(a => a.OnAdClick_Interaction); }
-
-            public void onRewardedAdClosed() { Post(a => a.OnAdClose_Interaction); }
-
-            public void onVideoComplete() { Post(a => a.Android_OnVideoComplete_Interaction); }
-
-            public void onVideoError() { Post(a => a.OnVideoError_Interaction); }
-
-            public void onSkippedVideo() { Post(a => a.Android_OnSkippedVideo_Interaction); }
-
-            public void onRewardVerify(bool rewardVerify, float rewardAmount, string rewardName) {
-                if (ad != null && ad.OnRewardAdVerify_Interaction != null) {
-                    var verify = ad.OnRewardAdVerify_Interaction;
-                    UnityDispatcher.PostTask(delegate { verify(rewardVerify, rewardAmount, rewardName); });
-                }
             }
 
             public void Dispose() {

@@ -14,14 +14,16 @@ namespace FenvaDex.Union
         {
             lock (Tasks)
             {
-                Tasks.Enqueue(task);
-            }
+                if (_runner == null)
+                {
+                    // No runner: a fresh engine, where tasks left by one that was reset never run.
+                    Tasks.Clear();
+                    var go = new GameObject("UnityDispatcher");
+                    UnityEngine.Object.DontDestroyOnLoad(go);
+                    _runner = go.AddComponent<Runner>();
+                }
 
-            if (_runner == null)
-            {
-                var go = new GameObject("UnityDispatcher");
-                UnityEngine.Object.DontDestroyOnLoad(go);
-                _runner = go.AddComponent<Runner>();
+                Tasks.Enqueue(task);
             }
         }
 

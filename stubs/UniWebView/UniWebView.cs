@@ -22,7 +22,7 @@ public class UniWebView : MonoBehaviour
     {
         loadedUrl = null;
         loadedHtml = htmlString;
-        Debug.Log("UniWebView: load HTML text (" + htmlString.Length + " chars)");
+        Debug.Log("UniWebView: load HTML " + htmlString);
     }
 
     public void Show()

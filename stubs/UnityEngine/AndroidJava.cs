@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine's Android bridge (AndroidJavaObject, AndroidJavaClass, AndroidJavaProxy, AndroidJavaRunnable); the Java side is FenvaDex.JavaSide.
-using System;
 using System.Reflection;
 using FenvaDex.JavaSide;
 
@@ -7,12 +6,13 @@ namespace UnityEngine
 {
     public delegate void AndroidJavaRunnable();
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         // The Java-side object this handle stands for; a plain field holder when no stand-in answers its class.
         internal readonly JavaObject peer;
 
-        public AndroidJavaObject(string className, params object[] args) : this(JavaClasses.New(className, args))
+        // The objects the project makes (ad DTOs and their image size) only keep the fields set on them.
+        public AndroidJavaObject(string className, params object[] args) : this(new JavaObject())
         {
         }
 
@@ -51,10 +51,6 @@ namespace UnityEngine
         {
             peer.Fields[fieldName] = val;
         }
-
-        public void Dispose()
-        {
-        }
     }
 
     /// <summary>
@@ -80,11 +76,6 @@ namespace UnityEngine
         {
             return Get<T>(fieldName);
         }
-
-        public void SetStatic<T>(string fieldName, T val)
-        {
-            Set(fieldName, val);
-        }
     }
 
     /// <summary>
@@ -92,11 +83,8 @@ namespace UnityEngine
     /// </summary>
     public class AndroidJavaProxy
     {
-        public readonly string javaInterface;
-
         public AndroidJavaProxy(string javaInterface)
         {
-            this.javaInterface = javaInterface;
         }
 
         /// <summary>

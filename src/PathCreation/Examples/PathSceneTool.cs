@@ -20,6 +20,12 @@ namespace PathCreation.Examples {
 			}
 		}
 
+		// No editor here to drive the tool: it builds when it starts, and again on each path change while autoUpdate is on.
+		void Start () {
+			pathCreator.pathUpdated += () => { if (autoUpdate) TriggerUpdate (); };
+			TriggerUpdate ();
+		}
+
 		/// <summary>
 		/// Lets other code force a rebuild without a path change.
 		/// </summary>

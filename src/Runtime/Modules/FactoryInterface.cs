@@ -60,8 +60,8 @@ namespace Runtime.Modules
         {
             // materialId其实在表中没用到
             var lv = FactoryModel.Instance.GetMaterialStationLv(factoryId, lineId);
-            // The table holds milliseconds, so 2500 becomes a 2.5 second interval.
-            return MaterialStationLvTable.Instance.GetTbInt(lv.ToString(), "speed") / 1000f;
+            // The table holds seconds per product, as the line classes read it.
+            return MaterialStationLvTable.Instance.GetTbInt(lv.ToString(), "speed");
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ public class MaterialStationObj: MonoBehaviour
         }
 
         /// <summary>
-        /// Seconds, converted from the table's millisecond value.
+        /// Seconds, from the level table.
         /// </summary>
         public float GetCD()
         {

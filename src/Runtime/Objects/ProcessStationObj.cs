@@ -9,9 +9,15 @@ public partial class ProcessStationObj: MonoBehaviour
         int outputProduct; // 输出成品
 
         public GameObject productPrefab;   // 产品
+        LineObj lineCmp;
         
         public void Init(int factoryId, int lineId, LineObj cmp)
         {
+            // 产线的第一个加工站决定输入输出
+            string processId = Singleton<FactoryModel>.Instance.GetProcessStations(lineId)[0].ToString();
+            inputProduct = Singleton<ProcessStationTable>.Instance.GetTbInt(processId, "input");
+            outputProduct = Singleton<ProcessStationTable>.Instance.GetTbInt(processId, "output");
+            lineCmp = cmp;
         }
         
         /// <summary>
@@ -36,6 +42,7 @@ public partial class ProcessStationObj: MonoBehaviour
             var cmp = product.GetComponent<Product>();
             // The processed product is spawned at the station with the fixed processed price.
             cmp.Init(outputProduct, GetPriceAfterProcess());
+            lineCmp.AddProductToLine(cmp);
         }
 
         int GetPriceAfterProcess()

@@ -7,9 +7,12 @@ namespace Runtime.WebView
     {
         public void Show(string url)
         {
-            // Each call creates a new GameObject named UniWebView carrying the component.
+            // Each call creates a new GameObject named UniWebView whose view loads and shows url.
             var uiObj = new GameObject("UniWebView");
-            uiObj.AddComponent<UniWebView>();
+            var webview = uiObj.AddComponent<UniWebView>();
+            webview.url = url;
+            webview.Load();
+            webview.Show();
         }
     }
 }

@@ -1,6 +1,5 @@
-// Stand-in for the SDK's Java ad side: the mediation ad service, banner and reward video ads, ad DTOs.
-using System;
-using FenvaDex.Union;
+// Stand-in for the SDK's Java ad side: the mediation ad service, banner and reward video ads.
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace FenvaDex.JavaSide
@@ -17,23 +16,36 @@ namespace FenvaDex.JavaSide
     }
 
     /// <summary>
-    /// Every load succeeds at once; no ad network is reached.
+    /// Loads answer at once; no ad network is reached. Keeps the last banner and every reward video
+    /// ad it handed out.
     /// </summary>
     public class MediationAdService : JavaObject
     {
         public static readonly MediationAdService Instance = new MediationAdService();
         public bool PersonalizedAdsBlocked;
+        // Set when the network has no reward video to fill a request: loads then answer onError.
+        public bool NoFill;
+        public BannerAd Banner;
+        public readonly List<RewardVideoAd> RewardAds = new List<RewardVideoAd>();
 
         public override object Call(string method, object[] args)
         {
             switch (method)
             {
                 case "loadBannerAd":
-                    ((AndroidJavaProxy)args[2]).Invoke("onBannerAdLoad", new BannerAd().Handle());
+                    Banner = new BannerAd((AndroidJavaObject)args[1]);
+                    ((AndroidJavaProxy)args[2]).Invoke("onBannerAdLoad", Banner.Handle());
                     break;
                 case "loadRewardVideoAd":
                     var listener = (AndroidJavaProxy)args[2];
-                    listener.Invoke("onRewardVideoAdLoad", new RewardVideoAd((AndroidJavaObject)args[1]).Handle());
+                    if (NoFill)
+                    {
+                        listener.Invoke("onError", 1, "no fill");
+                        break;
+                    }
+                    var ad = new RewardVideoAd((AndroidJavaObject)args[1]);
+                    RewardAds.Add(ad);
+                    listener.Invoke("onRewardVideoAdLoad", ad.Handle());
                     listener.Invoke("onRewardVideoCached");
                     break;
                 case "blockPersonalizedAds":
@@ -44,11 +56,20 @@ namespace FenvaDex.JavaSide
         }
     }
 
+    /// <summary>
+    /// A loaded banner; show places it and reports it shown, the other interactions come from the user.
+    /// </summary>
     public class BannerAd : JavaObject
     {
+        public readonly AndroidJavaObject Request;
         public AndroidJavaProxy InteractionCallback;
         public bool Showing;
         public bool Destroyed;
+
+        public BannerAd(AndroidJavaObject request)
+        {
+            Request = request;
+        }
 
         public override object Call(string method, object[] args)
         {
@@ -75,65 +96,20 @@ namespace FenvaDex.JavaSide
         }
     }
 
-    /// <summary>
-    /// Show plays the whole video at once: shown, completed, reward verified (with the request's
-    /// reward name and amount), closed.
-    /// </summary>
     public class RewardVideoAd : JavaObject
     {
-        private readonly AndroidJavaObject request;
-        public AndroidJavaProxy InteractionCallback;
+        public readonly AndroidJavaObject Request;
+        public bool Destroyed;
 
         public RewardVideoAd(AndroidJavaObject request)
         {
-            this.request = request;
+            Request = request;
         }
 
         public override object Call(string method, object[] args)
         {
-            switch (method)
-            {
-                case "setInteractionCallback":
-                    InteractionCallback = (AndroidJavaProxy)args[0];
-                    break;
-                case "show":
-                    if (InteractionCallback == null) break;
-                    InteractionCallback.Invoke("onRewardedAdShow");
-                    InteractionCallback.Invoke("onVideoComplete");
-                    InteractionCallback.Invoke("onRewardVerify", true, (float)request.Get<int>("rewardAmount"),
-                        request.Get<string>("rewardName"));
-                    InteractionCallback.Invoke("onRewardedAdClosed");
-                    break;
-            }
+            if (method == "destroy") Destroyed = true;
             return null;
-        }
-    }
-
-    /// <summary>
-    /// An ad request DTO: fields set from C#, plus its express-ad switch.
-    /// </summary>
-    public class AdDto : JavaObject
-    {
-        public override object Call(string method, object[] args)
-        {
-            if (method == "setCurrentIsExpressAd") Fields["isExpressAd"] = true;
-            return null;
-        }
-    }
-
-    /// <summary>
-    /// The scene enum: one constant per scene name.
-    /// </summary>
-    public class GroMoreRitScenes : JavaObject
-    {
-        public GroMoreRitScenes()
-        {
-            foreach (var name in Enum.GetNames(typeof(LGRitScenesType)))
-            {
-                var constant = new JavaObject();
-                constant.Fields["name"] = name;
-                Fields[name] = constant.Handle();
-            }
         }
     }
 }

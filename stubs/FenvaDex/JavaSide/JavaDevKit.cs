@@ -135,7 +135,7 @@ namespace FenvaDex.JavaSide
     }
 
     /// <summary>
-    /// Records tags, reported exceptions and crash requests; it never crashes the process.
+    /// Records that it was started, its tags and crash requests; it never crashes the process.
     /// </summary>
     public class Apm : JavaObject
     {
@@ -143,7 +143,6 @@ namespace FenvaDex.JavaSide
         public bool Started;
         public int CrashRequests;
         public readonly Dictionary<string, string> Tags = new Dictionary<string, string>();
-        public readonly List<string> Exceptions = new List<string>();
 
         public override object Call(string method, object[] args)
         {
@@ -151,7 +150,6 @@ namespace FenvaDex.JavaSide
             {
                 case "init": Started = true; break;
                 case "addTags": Tags[(string)args[0]] = (string)args[1]; break;
-                case "reportException": Exceptions.Add((string)args[0]); break;
                 case "triggerCrash": CrashRequests++; break;
             }
             return null;

@@ -37,24 +37,7 @@ namespace FenvaDex.JavaSide
             { "com.ss.union.game.sdk.core.LGSDKDevKit", new SDKDevKit() },
             { "com.ss.union.game.sdk.core.vapp.LGFloatBallUtils", FloatBallUtils.Instance },
             { "com.ss.union.game.sdk.ad.LGSDKAd", new SDKAd() },
-            { "com.fenvadex.msdk.api.TTAdConstant$GroMoreRitScenes", new GroMoreRitScenes() },
         };
-
-        private static readonly HashSet<string> AdDtoClasses = new HashSet<string>
-        {
-            "com.ss.union.game.sdk.ad.ad_mediation.dto.LGMediationAdRewardVideoAdDTO",
-            "com.ss.union.game.sdk.ad.ad_mediation.dto.LGMediationAdFullScreenVideoAdDTO",
-            "com.ss.union.game.sdk.ad.ad_mediation.dto.LGMediationAdNativeBannerAdDTO",
-            "com.ss.union.game.sdk.ad.ad_mediation.dto.LGMediationAdSplashAdDTO",
-        };
-
-        /// <summary>
-        /// A new instance; classes with no stand-in only keep their fields.
-        /// </summary>
-        public static JavaObject New(string className, object[] args)
-        {
-            return AdDtoClasses.Contains(className) ? new AdDto() : new JavaObject();
-        }
 
         public static JavaObject Static(string className)
         {

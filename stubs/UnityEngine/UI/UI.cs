@@ -23,7 +23,10 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
+        [SerializeField] float m_FillAmount = 1f;
+
+        // Clamped to 0..1 as the engine does.
+        public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
     }
 
     public class Text : MaskableGraphic
