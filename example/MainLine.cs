@@ -9,13 +9,13 @@ using UnityEngine.UI;
 /// <summary>
 /// The main scene's production line, factory 1001 line 1001, as its scene and prefabs hold it.
 /// Layout: the belt runs down at x -1.5 past the material worker and the process workers (right of
-/// it, one every 0.9 down); after the last process path it turns right into the first pack station;
+/// it, one every 0.75 down); after the last process path it turns right into the first pack station;
 /// boxes go down through the second into the storage; workers carry the money to the trucks on the
 /// right, which drive down and back.
 /// </summary>
 public static class MainLine
 {
-    const float BeltX = -1.5f, WorkerX = -0.4f, WorkerStep = 0.9f;
+    const float BeltX = -1.5f, WorkerX = -0.4f, WorkerStep = 0.75f;
 
     static GameObject lvUpEffect, floatTip;
     static readonly Dictionary<string, GameObject> moods = new Dictionary<string, GameObject>();

@@ -17,7 +17,6 @@ public class Tuk : MonoBehaviour
 
     private bool noPos1;
     private int inputId;
-    private bool isWork;
     private bool isMaking;
     private bool hasInput;
     private bool isStop;
@@ -41,10 +40,9 @@ public class Tuk : MonoBehaviour
         this.onCreate = onCreate;
     }
 
-    // 工作中 / 待机
+    // 待机时播放idle
     public void Work(bool isWork)
     {
-        this.isWork = isWork;
         if (!isWork && !isMaking)
         {
             skeletonAnimation.state.SetAnimation(0, "idle", true);
@@ -123,7 +121,6 @@ public class Tuk : MonoBehaviour
             return;
         }
         hasInput = true;
-        Work(true);
         onTake?.Invoke(product);
     }
 }

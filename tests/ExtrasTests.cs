@@ -12,7 +12,6 @@ public class ExtrasTests
     {
         var fresh = TestGame.Reset();
         if (dir != null) Application.persistentDataPath = dir;
-        MainExtras.RegisterPanels();
         Program.Start();
         EngineHost.Run(3);
         return dir ?? fresh;
