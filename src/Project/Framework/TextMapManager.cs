@@ -1,5 +1,6 @@
+using System;
 using System.Collections.Generic;
-using UnityEngine;
+using Project.Framework.TableReader;
 
 namespace Project.Framework
 {
@@ -13,32 +14,13 @@ namespace Project.Framework
         public void Init(string path, string keyField, string contentField)
         {
             _texts.Clear();
-            var text = Resources.Load<TextAsset>(path).text;
-            List<string> fields = null;
-            int keyIndex = 0;
-            int contentIndex = 0;
-            foreach (var rawLine in text.Split('\n'))
+            var lines = CsvReader.Read(path);
+            int keyIndex = Array.IndexOf(lines[0], keyField);
+            int contentIndex = Array.IndexOf(lines[0], contentField);
+            for (int l = 1; l < lines.Count; l++)
             {
-                var line = rawLine.TrimEnd('\r');
-                if (line.Trim().Length == 0)
-                {
-                    continue;
-                }
-
-                var cells = line.Split(',');
-                if (fields == null)
-                {
-                    fields = new List<string>();
-                    foreach (var cell in cells)
-                    {
-                        fields.Add(cell.Trim());
-                    }
-                    keyIndex = fields.IndexOf(keyField);
-                    contentIndex = fields.IndexOf(contentField);
-                    continue;
-                }
-
-                _texts[cells[keyIndex].Trim()] = contentIndex < cells.Length ? cells[contentIndex].Trim() : "";
+                var cells = lines[l];
+                _texts[cells[keyIndex]] = contentIndex < cells.Length ? cells[contentIndex] : "";
             }
         }
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Globalization;
-using UnityEngine;
 
 namespace Project.Framework.TableReader
 {
@@ -15,29 +14,17 @@ namespace Project.Framework.TableReader
         public void Init()
         {
             _rows.Clear();
-            var text = Resources.Load<TextAsset>("Tables/" + tableName).text;
-            string[] fields = null;
-            foreach (var rawLine in text.Split('\n'))
+            var lines = CsvReader.Read("Tables/" + tableName);
+            var fields = lines[0];
+            for (int l = 1; l < lines.Count; l++)
             {
-                var line = rawLine.TrimEnd('\r');
-                if (line.Trim().Length == 0)
-                {
-                    continue;
-                }
-
-                var cells = line.Split(',');
-                if (fields == null)
-                {
-                    fields = cells;
-                    continue;
-                }
-
+                var cells = lines[l];
                 var row = new Dictionary<string, string>();
                 for (int i = 0; i < fields.Length; i++)
                 {
-                    row[fields[i].Trim()] = i < cells.Length ? cells[i].Trim() : "";
+                    row[fields[i]] = i < cells.Length ? cells[i] : "";
                 }
-                _rows[cells[0].Trim()] = row;
+                _rows[cells[0]] = row;
             }
         }
 
