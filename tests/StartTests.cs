@@ -68,6 +68,31 @@ public class LoadingTests
     }
 
     [Fact]
+    public void PlayStopAndStartAgainResumesMoneyLevelTaskAndRecords()
+    {
+        var dir = TestGame.Reset();
+        Program.Start();
+        EngineHost.Run(3);
+        Assert.True(EngineHost.Click(Host.Find("Line1001/MaterialPath/lvUpButton/button")));
+        EngineHost.Run(60);
+        var money = UserModel.Instance.GetMoney();
+        var spent = RecordModel.Instance.GoldSpend;
+        var runs = DailyRecordModel.Instance.GetCarRunTimes();
+        Assert.True(runs > 0);
+
+        TestGame.Reset();
+        Application.persistentDataPath = dir;
+        Program.Start();
+
+        Assert.Equal(money, UserModel.Instance.GetMoney());
+        Assert.Equal(2, FactoryModel.Instance.GetMaterialStationLv(1001, 1001));
+        Assert.Equal(spent, RecordModel.Instance.GoldSpend);
+        Assert.Equal(runs, DailyRecordModel.Instance.GetCarRunTimes());
+        EngineHost.Run(3);
+        Assert.Equal("原料站升到2级[2/2]", Text("UIRoot/TaskPanel/taskInfoText"));
+    }
+
+    [Fact]
     public void CadpaPanelOpensFromTheLoadingScreenAndClosesOnItsButton()
     {
         TestGame.Reset();
