@@ -61,6 +61,14 @@ public static class Host
         return go;
     }
 
+    /// <summary>A new object under parent, placed at a world position.</summary>
+    public static GameObject At(string name, Transform parent, float x, float y)
+    {
+        var go = Make(name, parent);
+        go.transform.position = new Vector3(x, y);
+        return go;
+    }
+
     static bool IsAsset(Transform t) => !EngineHost.Objects.Contains(t.root.gameObject);
 
     /// <summary>Adds a component to the object and fills its fields.</summary>

@@ -44,50 +44,46 @@ public static class MainExtras
         });
         spawn.AddComponent<DuckSpawn>().duckAI = duckAI;
 
-        Host.Add<GoldBoxObject>(At("GoldBoxObject", -3, -2));
+        Host.Add<GoldBoxObject>(Host.At("GoldBoxObject", null, -3, -2));
 
         // A dropped duck: the chimney's and the pen's.
         var duck = EngineHost.Prefab("Duck");
         Host.Add<Duck>(duck);
-        var chimney = At("YancongObject", 6, -3).AddComponent<YancongObject>();
+        var chimney = Host.At("YancongObject", null, 6, -3).AddComponent<YancongObject>();
         chimney.duck = duck;
-        chimney.dropPos = Point("dropPos", chimney.transform, 6, -4);
-        chimney.endPos = Point("endPos", chimney.transform, 9, -6);
+        chimney.dropPos = Host.At("dropPos", chimney.transform, 6, -4).transform;
+        chimney.endPos = Host.At("endPos", chimney.transform, 9, -6).transform;
         chimney.effect = Host.Make("effect", chimney.transform, typeof(SkeletonAnimationController)).transform;
-        var pen = At("Yalan", -2, -18).AddComponent<Yalan>();
+        var pen = Host.At("Yalan", null, -2, -18).AddComponent<Yalan>();
         pen.duck = duck;
-        pen.dropPos = Point("dropPos", pen.transform, -2, -18);
-        pen.endPos = Point("endPos", pen.transform, 2, -19);
+        pen.dropPos = Host.At("dropPos", pen.transform, -2, -18).transform;
+        pen.endPos = Host.At("endPos", pen.transform, 2, -19).transform;
         pen.ske = Host.Make("ske", pen.transform, typeof(SkeletonAnimationController)).GetComponent<SkeletonAnimationController>();
         pen.ske.gameObject.SetActive(false);
 
         // The fart-coin worker: its animation raises OnFart every 6 s; coins land in its box.
-        var lajiao = At("TukLajiao", 8, -10);
+        var lajiao = Host.At("TukLajiao", null, 8, -10);
         lajiao.AddComponent<BoxCollider2D>().size = new Vector2(3, 1);
         var sceneCoin = EngineHost.Prefab("SceneCoin");
         sceneCoin.AddComponent<SpriteRenderer>();
-        var uiCoin = EngineHost.Prefab("Coin");
-        uiCoin.AddComponent<RectTransform>();
-        uiCoin.AddComponent<CanvasGroup>();
-        uiCoin.AddComponent<UICurrencyCollect>();
         var fart = lajiao.AddComponent<TukLajiao>();
         fart.sceneCoin = sceneCoin;
-        fart.Coin = uiCoin;
-        fart.posIdx = Point("posIdx", lajiao.transform, 8, -9.5f);
+        fart.Coin = Scenes.Coin();
+        fart.posIdx = Host.At("posIdx", lajiao.transform, 8, -9.5f).transform;
         Clip(lajiao, 6, fart.OnFart);
 
         // The eating worker; a click on it plays its surprise.
-        var eater = At("TestTukEat", 9, -14);
+        var eater = Host.At("TestTukEat", null, 9, -14);
         eater.AddComponent<Animator>();
         var eat = Host.Add<TestTukEat>(eater, e => e.info.transform.SetParent(e.dialog, false));
         eater.AddComponent<TukEatClips>();
         eater.AddComponent<Button>().onClick.AddListener(eat.ShowSurprise);
 
-        At("MoveCameraArrow", 3.3f, -6.67f).AddComponent<MoveCameraArrow>().cameraController = Camera.main.GetComponent<CameraController>();
+        Host.At("MoveCameraArrow", null, 3.3f, -6.67f).AddComponent<MoveCameraArrow>().cameraController = Camera.main.GetComponent<CameraController>();
 
         // The first skill button, and a worker that cheers while a skill speeds the products.
-        Host.Add<GlobalSkillUI>(At("GlobalSkillUI", -3, -1), g => g.skillCDTime = 5);
-        var cheer = At("JiayouWorker", -3, -8);
+        Host.Add<GlobalSkillUI>(Host.At("GlobalSkillUI", null, -3, -1), g => g.skillCDTime = 5);
+        var cheer = Host.At("JiayouWorker", null, -3, -8);
         cheer.AddComponent<Spine.Unity.SkeletonAnimation>();
         Host.Make("Effect", cheer.transform);
         cheer.AddComponent<JiayouWorker>();
@@ -120,20 +116,6 @@ public static class MainExtras
     static void Wire(GameObject go, UnityAction call)
     {
         go.AddComponent<Button>().onClick.AddListener(call);
-    }
-
-    static GameObject At(string name, float x, float y)
-    {
-        var go = Host.Make(name);
-        go.transform.position = new Vector3(x, y);
-        return go;
-    }
-
-    static Transform Point(string name, Transform parent, float x, float y)
-    {
-        var t = Host.Make(name, parent).transform;
-        t.position = new Vector3(x, y);
-        return t;
     }
 
     // An animator's looping clip whose one event calls back the object's script.

@@ -36,10 +36,10 @@ public static class MainLine
         line.lineId = 1001;
 
         // The material path: its block stands at station, its belt runs from the path's top to bottom.
-        var materialPath = At("MaterialPath", root.transform, BeltX, -1f);
+        var materialPath = Host.At("MaterialPath", root.transform, BeltX, -1f);
         PathObj(materialPath, -2.5f, BeltX, false);
         var material = materialPath.AddComponent<MaterialPathLIneObj>();
-        material.station = At("station", materialPath.transform, WorkerX, -1.6f).transform;
+        material.station = Host.At("station", materialPath.transform, WorkerX, -1.6f).transform;
         material.lvUpButton = LvUpButton(materialPath.transform, 1.5f, -1.6f);
         material.LvUpEffect = lvUpEffect;
 
@@ -48,20 +48,20 @@ public static class MainLine
         float top = -2.5f;
         foreach (int id in new[] { 1001, 1002, 1003 })
         {
-            var path = At("ProcessPath" + id, root.transform, BeltX, top);
+            var path = Host.At("ProcessPath" + id, root.transform, BeltX, top);
             var last = id == 1003;
             var pathObj = PathObj(path, top, last ? 1f : BeltX, last);
             var process = path.AddComponent<ProcessPathLineObj>();
-            var station = At("station", path.transform, WorkerX, top + WorkerStep / 2);
+            var station = Host.At("station", path.transform, WorkerX, top + WorkerStep / 2);
             station.AddComponent<SpriteRenderer>().size = new Vector2(1f, WorkerStep);
             process.station = station.transform;
             process.bottomObjs = new List<Transform> { pathObj.bottom, pathObj.targetPos };
             foreach (var before in paths) before.GetComponent<ProcessPathLineObj>().bottomObjs.Add(path.transform);
             paths.Add(path);
-            process.processOperationObj = At("operation", path.transform, 1.5f, top - 0.4f).AddComponent<ProcessOperationObj>();
+            process.processOperationObj = Host.At("operation", path.transform, 1.5f, top - 0.4f).AddComponent<ProcessOperationObj>();
             process.processOperationObj.lvUpButton = LvUpButton(process.processOperationObj.transform, 1.5f, top - 0.4f);
-            var unlock = At("unlockButton", process.processOperationObj.transform, 1.5f, top - 0.4f).AddComponent<ProcessUnlockButton>();
-            unlock.button = At("button", unlock.transform, 1.5f, top - 0.4f).AddComponent<Button>();
+            var unlock = Host.At("unlockButton", process.processOperationObj.transform, 1.5f, top - 0.4f).AddComponent<ProcessUnlockButton>();
+            unlock.button = Host.At("button", unlock.transform, 1.5f, top - 0.4f).AddComponent<Button>();
             unlock.costText = Host.Make("costText", unlock.transform).AddComponent<TextMeshProUGUI>();
             process.processOperationObj.unlockButton = unlock;
             process.LvUpEffect = lvUpEffect;
@@ -81,43 +81,43 @@ public static class MainLine
     {
         go.transform.position = new Vector3(0, y);
         var box = go.AddComponent<BoxStation>();
-        box.targetPos1 = At("targetPos1", go.transform, 1.8f, y - 1.6f).transform;
-        box.targetPos2 = At("targetPos2", go.transform, 1.8f, y - 2.6f).transform;
+        box.targetPos1 = Host.At("targetPos1", go.transform, 1.8f, y - 1.6f).transform;
+        box.targetPos2 = Host.At("targetPos2", go.transform, 1.8f, y - 2.6f).transform;
 
-        var pack1 = Spine(At("PackStation1", go.transform, 1.8f, y));
+        var pack1 = Spine(Host.At("PackStation1", go.transform, 1.8f, y));
         Trigger(pack1, 0.6f, 0.6f);
         pack1.AddComponent<PackStation1>().openedBox = BoxPrefab("OpenedBox", "Untagged");
-        var pack2 = Spine(At("PackStation2", go.transform, 1.6f, y - 0.9f));
+        var pack2 = Spine(Host.At("PackStation2", go.transform, 1.6f, y - 0.9f));
         Trigger(pack2, 1.2f, 0.4f);
         pack2.AddComponent<PackStation2>().openedBox = BoxPrefab("PackedBox", "PackedBox");
         Manager(ManagerType.Pack, go.transform, 3f, y - 0.9f);
         box.lvUpButton = LvUpButton(go.transform, 0.2f, y - 0.9f);
         box.LvUpEffect = lvUpEffect;
 
-        var storageGo = At("Storage", go.transform, 1.8f, y - 2.6f);
+        var storageGo = Host.At("Storage", go.transform, 1.8f, y - 2.6f);
         Trigger(storageGo, 0.8f, 0.6f);
         var storage = storageGo.AddComponent<PackStatingStorage>();
         storage.text = Host.Make("text", storageGo.transform).AddComponent<TextMeshProUGUI>();
         storage.boxes = new List<Transform>();
         for (int i = 0; i < storage.MaxBoxNum; i++) storage.boxes.Add(Host.Make("box" + i, storageGo.transform).transform);
-        storage.WorkerPos = At("WorkerPos", storageGo.transform, 2.4f, y - 2.6f).transform;
+        storage.WorkerPos = Host.At("WorkerPos", storageGo.transform, 2.4f, y - 2.6f).transform;
 
         var transGo = Host.Make("TransStation", go.transform);
         var trans = transGo.AddComponent<TransStationObj>();
         trans.workerList = new List<Worker>();
         trans.truckList = new List<Truck>();
-        var truckTarget = At("truckTarget", transGo.transform, 3.2f, y - 8f).transform;
+        var truckTarget = Host.At("truckTarget", transGo.transform, 3.2f, y - 8f).transform;
         for (int i = 0; i < 3; i++)
         {
-            var workerGo = Spine(At("Worker" + i, transGo.transform, 2.4f + 0.2f * i, y - 3.3f));
+            var workerGo = Spine(Host.At("Worker" + i, transGo.transform, 2.4f + 0.2f * i, y - 3.3f));
             var worker = workerGo.AddComponent<Worker>();
             worker.box = storageGo.transform;
-            worker.idlePos = At("idlePos" + i, transGo.transform, 2.4f + 0.2f * i, y - 3.3f).transform;
+            worker.idlePos = Host.At("idlePos" + i, transGo.transform, 2.4f + 0.2f * i, y - 3.3f).transform;
             trans.workerList.Add(worker);
 
-            var truck = At("Truck" + i, transGo.transform, 3.2f, y - 3.5f - 0.8f * i).AddComponent<Truck>();
+            var truck = Host.At("Truck" + i, transGo.transform, 3.2f, y - 3.5f - 0.8f * i).AddComponent<Truck>();
             truck.targetTransform = truckTarget;
-            truck.trail = At("trail", truck.transform, 2.9f, y - 3.5f - 0.8f * i).transform;
+            truck.trail = Host.At("trail", truck.transform, 2.9f, y - 3.5f - 0.8f * i).transform;
             truck.QicheTuk = Spine(Host.Make("QicheTuk", truck.transform)).transform;
             truck.QicheTuk.gameObject.AddComponent<QicheTuk>();
             truck.boxes = new List<Transform>();
@@ -127,8 +127,8 @@ public static class MainLine
             trans.truckList.Add(truck);
         }
         Manager(ManagerType.Trans, transGo.transform, 3f, y - 3.3f);
-        trans.lvButton = At("lvButton", transGo.transform, 0.2f, y - 3f).AddComponent<Button>();
-        trans.lvupObj = Spine(At("lvupObj", transGo.transform, 0.2f, y - 3f)).transform;
+        trans.lvButton = Host.At("lvButton", transGo.transform, 0.2f, y - 3f).AddComponent<Button>();
+        trans.lvupObj = Spine(Host.At("lvupObj", transGo.transform, 0.2f, y - 3f)).transform;
         trans.lvupObj.gameObject.AddComponent<LvUpEffect>();
         trans.lvupObj.gameObject.SetActive(false);
         Host.Fill(trans);
@@ -190,7 +190,7 @@ public static class MainLine
 
     static StationLvUpButton LvUpButton(Transform parent, float x, float y)
     {
-        var go = At("lvUpButton", parent, x, y);
+        var go = Host.At("lvUpButton", parent, x, y);
         var button = go.AddComponent<StationLvUpButton>();
         button.floatTipPrefab = floatTip;
         Host.Fill(button);
@@ -200,7 +200,7 @@ public static class MainLine
 
     static void Manager(ManagerType type, Transform parent, float x, float y)
     {
-        var go = At(type + "Manager", parent, x, y);
+        var go = Host.At(type + "Manager", parent, x, y);
         var manager = go.AddComponent<TukManager>();
         manager.managerType = type;
         manager.tukManagerModel = Spine(Host.Make("model", go.transform)).transform;
@@ -219,8 +219,8 @@ public static class MainLine
     static LinePathObj PathObj(GameObject path, float bottomY, float targetX, bool horizontal)
     {
         var obj = path.AddComponent<LinePathObj>();
-        obj.bottom = At("bottom", path.transform, BeltX, bottomY).transform;
-        obj.targetPos = At("targetPos", path.transform, targetX, bottomY).transform;
+        obj.bottom = Host.At("bottom", path.transform, BeltX, bottomY).transform;
+        obj.targetPos = Host.At("targetPos", path.transform, targetX, bottomY).transform;
         obj.IsHorizontal = horizontal;
         return obj;
     }
@@ -239,13 +239,6 @@ public static class MainLine
         go.AddComponent<SkeletonAnimation>();
         go.AddComponent<MeshRenderer>();
         go.AddComponent<SkeletonAnimationController>();
-        return go;
-    }
-
-    static GameObject At(string name, Transform parent, float x, float y)
-    {
-        var go = Host.Make(name, parent);
-        go.transform.position = new Vector3(x, y);
         return go;
     }
 }

@@ -147,7 +147,7 @@ public static class PathExamplesScene
         spawner.pathPrefab = Path("SpawnedPath", EngineHost.Prefab("SpawnedPath"), new Vector3(0, 0), new Vector3(3, 1));
         spawner.followerPrefab = EngineHost.Prefab("SpawnedFollower").AddComponent<PathFollower>();
         spawner.followerPrefab.speed = 1;
-        spawner.spawnPoints = new[] { Point("SpawnA", spawner.transform, 0, -12), Point("SpawnB", spawner.transform, 0, -14) };
+        spawner.spawnPoints = new[] { Host.At("SpawnA", spawner.transform, 0, -12).transform, Host.At("SpawnB", spawner.transform, 0, -14).transform };
     }
 
     static PathCreator Path(string name, GameObject go, params Vector3[] points)
@@ -166,12 +166,5 @@ public static class PathExamplesScene
         return follower;
     }
 
-    static Transform Waypoint(PathCreator path, float x, float y) => Point("Waypoint", path.transform, x, y);
-
-    static Transform Point(string name, Transform parent, float x, float y)
-    {
-        var t = Host.Make(name, parent).transform;
-        t.position = new Vector3(x, y);
-        return t;
-    }
+    static Transform Waypoint(PathCreator path, float x, float y) => Host.At("Waypoint", path.transform, x, y).transform;
 }

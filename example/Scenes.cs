@@ -61,16 +61,22 @@ public static class Scenes
         {
             Host.Add<TaskInfoObj>(p.taskInfoText.gameObject);
             p.floatGoldInfo.priceTipText.transform.SetParent(p.floatGoldInfo.priceTip, false);
-            var coin = EngineHost.Prefab("coin");
-            coin.AddComponent<RectTransform>();
-            coin.AddComponent<CanvasGroup>();
-            Host.Add<UICurrencyCollect>(coin);
-            p.coinEffectMgr.coin = coin;
+            p.coinEffectMgr.coin = Coin();
         });
         Host.Panel<TaskDetailPanel>("TaskDetailPanel");
         Host.Panel<MessageBoxPanel>("MessageBoxPanel");
         Host.Panel<MessageFloatPanel>("MessageFloatPanel");
         Host.Panel<RewardInfoPanel>("RewardInfoPanel");
         Host.Panel<TipPanel>("TipPanel");
+    }
+
+    /// <summary>A UI coin that flies to the money, as TaskPanel's and the fart worker's coins are.</summary>
+    public static GameObject Coin()
+    {
+        var coin = EngineHost.Prefab("Coin");
+        coin.AddComponent<RectTransform>();
+        coin.AddComponent<CanvasGroup>();
+        coin.AddComponent<UICurrencyCollect>();
+        return coin;
     }
 }
