@@ -5,7 +5,6 @@ public class test : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        InitSaveSystem();
     }
 
     /// <summary>

@@ -253,7 +253,6 @@ public class ExtrasTests
     {
         StartMain();
         Program.Command("scene " + MainExtras.Debug);
-        Assert.StartsWith("{", System.IO.File.ReadAllText(System.IO.Path.Combine(Application.dataPath, "User.json")));
         EngineHost.PressKey(KeyCode.A);
         Assert.Equal("idletomake", Host.Find("TestAI").GetComponent<SkeletonAnimationController>().GetAniName());
         Assert.Equal("sk2", Host.Find("TestAni/skeletonAnimationController").GetComponent<Spine.Unity.SkeletonAnimation>().skeleton.Skin.Name);

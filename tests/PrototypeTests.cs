@@ -51,6 +51,29 @@ public class PrototypeTests
     }
 
     [Fact]
+    public void GameStartsAgainAfterThePrototypeWroteItsSaves()
+    {
+        var dir = TestGame.Reset();
+        Program.Start();
+        EngineHost.Run(3);
+        Assert.True(EngineHost.Click(Host.Find("Line1001/MaterialPath/lvUpButton/button")));
+        PrototypeScene.Register();
+        SceneManager.LoadScene(PrototypeScene.Name);
+        EngineHost.Step();
+        Assert.True(EngineHost.Click(Host.Find("UIRoot/TaskPanel/taskButton")));
+        var money = UserModel.Instance.GetMoney();
+
+        TestGame.Reset();
+        Application.persistentDataPath = dir;
+        Program.Start();
+        EngineHost.Run(3);
+
+        Assert.Empty(EngineHost.Errors);
+        Assert.Equal(money, UserModel.Instance.GetMoney());
+        Assert.Equal(1002, TaskModel.Instance.GetCurTaskId());
+    }
+
+    [Fact]
     public void WebViewsLoadAndShowAndNavigatorLoadsByIndex()
     {
         Load(WebViewScene.Name);

@@ -35,7 +35,7 @@ public class StartTests
 
         Assert.True(called);
         var text = File.ReadAllText(Path.Combine(dir, "User.json"));
-        Assert.Equal(mode == SaveService.SaveMode.Encoder, !text.StartsWith("{"));
+        Assert.Equal(mode != SaveService.SaveMode.Local, !text.StartsWith("{"));
         SaveService.Instance.InitData();
         var reread = new UserModel();
         reread.InitData();
@@ -71,25 +71,43 @@ public class LoadingTests
     public void PlayStopAndStartAgainResumesMoneyLevelTaskAndRecords()
     {
         var dir = TestGame.Reset();
+        void Restart()
+        {
+            TestGame.Reset();
+            Application.persistentDataPath = dir;
+            Program.Start();
+            EngineHost.Run(3);
+        }
         Program.Start();
         EngineHost.Run(3);
         Assert.True(EngineHost.Click(Host.Find("Line1001/MaterialPath/lvUpButton/button")));
         EngineHost.Run(60);
+        // stop right after a truck's payout
+        var cars = TaskRecordModel.Instance.GetCarNumber(1001, 1001);
+        while (TaskRecordModel.Instance.GetCarNumber(1001, 1001) == cars) EngineHost.Step();
         var money = UserModel.Instance.GetMoney();
         var spent = RecordModel.Instance.GoldSpend;
+        var sold = RecordModel.Instance.GoldEarnBySell;
         var runs = DailyRecordModel.Instance.GetCarRunTimes();
         Assert.True(runs > 0);
 
-        TestGame.Reset();
-        Application.persistentDataPath = dir;
-        Program.Start();
-
+        Restart();
         Assert.Equal(money, UserModel.Instance.GetMoney());
         Assert.Equal(2, FactoryModel.Instance.GetMaterialStationLv(1001, 1001));
         Assert.Equal(spent, RecordModel.Instance.GoldSpend);
+        Assert.Equal(sold, RecordModel.Instance.GoldEarnBySell);
         Assert.Equal(runs, DailyRecordModel.Instance.GetCarRunTimes());
-        EngineHost.Run(3);
         Assert.Equal("原料站升到2级[2/2]", Text("UIRoot/TaskPanel/taskInfoText"));
+
+        // claiming 1003 begins 1004 with the car count cleared; stop at once
+        TaskModel.Instance.FinishTask(1001);
+        TaskModel.Instance.FinishTask(1002);
+        FactoryModel.Instance.LvUpProcessStation(1001, 1001, 1001);
+        FactoryModel.Instance.LvUpProcessStation(1001, 1001, 1001);
+        MsgCenter.Instance.Send(MsgType.NtfTaskProcess);
+        Assert.True(EngineHost.Click(Host.Find("UIRoot/TaskPanel/taskButton")));
+        Restart();
+        Assert.Equal("卡车运货10次[0/10]", Text("UIRoot/TaskPanel/taskInfoText"));
     }
 
     [Fact]

@@ -7,7 +7,7 @@ namespace Project.Framework
 {
     /// <summary>
     /// 存档服务：保存各模型的数据，按模式编码后交给 SaveManager 写文件。
-    /// Local 明文 json；Encoder json 再做 base64；Compatible 两种都能读，写明文。
+    /// Local 明文 json；Encoder json 再做 base64；Compatible 两种都能读，写法同 Encoder。
     /// </summary>
     public class SaveService : Singleton<SaveService>
     {
@@ -49,7 +49,7 @@ namespace Project.Framework
         {
             _datas[name] = data;
             var json = JsonConvert.SerializeObject(data);
-            SaveManager.Instance.Write(name, _saveMode == SaveMode.Encoder ? _Encode(json) : json);
+            SaveManager.Instance.Write(name, _saveMode == SaveMode.Local ? json : _Encode(json));
         }
 
         private string _Encode(string json)

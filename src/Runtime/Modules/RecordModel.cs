@@ -124,8 +124,8 @@ namespace Runtime.Modules
         /// <param name="earnGold"></param>
         public void RecordGoldEarnBySell(int earnGold)
         {
-            // Not saved here; the value is persisted by the next Save from another call.
             data.goldEarnBySell += earnGold;
+            Save();
         }
 
         public int GoldEarnBySell => data.goldEarnBySell;

@@ -150,9 +150,8 @@ namespace Runtime.Modules
         /// </summary>
         public void InitCarNumber()
         {
-            // No Save here, unlike the other resets; the cleared state persists only on a later
-            // Save.
             data.carNumberDic.Clear();
+            Save();
         }
 
         public void AddCarNumber(int factoryId, int lineId, int number)
@@ -181,8 +180,8 @@ namespace Runtime.Modules
 
         public void InitFeverNumber()
         {
-            // Not saved here; the reset persists with the next Save.
             data.feverNumber = 0;
+            Save();
         }
 
         public void AddFeverNumber(int number)
@@ -198,8 +197,8 @@ namespace Runtime.Modules
 
         public void InitMasterSkillNumber()
         {
-            // Not saved here; the reset persists with the next Save.
             data.masterSkillNumber = 0;
+            Save();
         }
 
         public void AddMasterSkillNumber(int number)
