@@ -6,8 +6,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// The main scene's ducks, gold box, chimney, pen, coin worker, eating worker, camera arrow, first skill
-/// button and cheering worker; the panels only these use; and a scene of the debug and sample scripts.
+/// The main scene's ducks, gold box, chimney, pen, coin worker, eating worker, camera arrow and cheering
+/// worker; the panels only these use; and a scene of the debug and sample scripts with the first skill button.
 /// Layout: the first screen is x -3.75..3.75, the second 3.75..11.25; y runs from 0 down to -20.
 /// </summary>
 public static class MainExtras
@@ -81,8 +81,7 @@ public static class MainExtras
 
         Host.At("MoveCameraArrow", null, 3.3f, -6.67f).AddComponent<MoveCameraArrow>().cameraController = Camera.main.GetComponent<CameraController>();
 
-        // The first skill button, and a worker that cheers while a skill speeds the products.
-        Host.Add<GlobalSkillUI>(Host.At("GlobalSkillUI", null, -3, -1), g => g.skillCDTime = 5);
+        // A worker that cheers while a skill speeds the products.
         var cheer = Host.At("JiayouWorker", null, -3, -8);
         cheer.AddComponent<Spine.Unity.SkeletonAnimation>();
         Host.Make("Effect", cheer.transform);
@@ -97,6 +96,8 @@ public static class MainExtras
         Host.Make("TestAI", null, typeof(SkeletonAnimationController), typeof(TestAI));
         Host.Add<TestAni>(Host.Make("TestAni"));
         Host.Make("test", null, typeof(test));
+        // The first skill button, ungated: a debug fever.
+        Host.Add<GlobalSkillUI>(Host.At("GlobalSkillUI", null, -3, -1), g => g.skillCDTime = 5);
         Host.Make("UIDesign", null, typeof(UIDesign));
         Host.Make("MaterialMaker", null, typeof(MaterialMaker)).GetComponent<MaterialMaker>().MakerTime = 2;
         var canvas = Host.Make("Canvas", null, typeof(RectTransform), typeof(Canvas));

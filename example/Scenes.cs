@@ -61,6 +61,12 @@ public static class Scenes
         {
             Host.Add<TaskInfoObj>(p.taskInfoText.gameObject);
             p.floatGoldInfo.priceTipText.transform.SetParent(p.floatGoldInfo.priceTip, false);
+            p.floatGoldInfo.priceTip.gameObject.SetActive(false);
+            p.floatGoldInfo.FloatTipOffsetY = 80;
+            p.floatGoldInfo.FloatTipTime = 1;
+            // The dialog line shows in the border of the dialog, the head that slides in.
+            p.DialogBorder.SetParent(p.DialogObject, false);
+            p.dialogText.transform.SetParent(p.DialogBorder, false);
             p.coinEffectMgr.coin = Coin();
         });
         Host.Panel<TaskDetailPanel>("TaskDetailPanel");

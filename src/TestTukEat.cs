@@ -72,7 +72,7 @@ public class TestTukEat : MonoBehaviour
 
     public void ShowTu()
     {
-        ShowDialog("吃太多了。。。");
+        ShowDialog("吃太多了。。。", true);
     }
 
     void OnMouseUp()

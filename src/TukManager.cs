@@ -188,7 +188,7 @@ public class TukManager : MonoBehaviour
 
     void OnHandleGlobalSkillStop()
     {
-        if (IsUnlock())
+        if (IsUnlock() && !isCD)
         {
             SkillButton.gameObject.SetActive(true);
         }

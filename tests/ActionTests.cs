@@ -118,6 +118,16 @@ public class ActionTests
         int money = Money;
         Click("UIRoot/TaskPanel/taskInfoText");
         Assert.Equal(money + 5000, Money);
+        Assert.True(Shows("叫醒偷懒的猫猫5次[0/5]"));
+
+        // then a fever and a master skill count; 1013 is the last
+        TaskModel.Instance.FinishTask(1011);
+        TaskModel.Instance.FinishTask(1012);
+        TaskRecordModel.Instance.AddMasterSkillNumber(3);
+        MsgCenter.Instance.Send(MsgType.NtfTaskProcess);
+        EngineHost.Run(3);
+        Click("UIRoot/TaskPanel/taskInfoText");
+        Assert.Equal(money + 5000 + 8000, Money);
         Assert.True(TaskModel.Instance.IsCurTaskFinished());
         Assert.Null(Host.Find("UIRoot/TaskPanel/taskButton"));
     }
@@ -170,11 +180,15 @@ public class ActionTests
         var skills = SkillManager.Instance;
         Assert.Equal(new[] { 10f, 4f, 2f, 2f }, new[] { skills.TransSpeed, skills.TransWorkerSpeed, skills.ProductMoveSpeed, skills.ProcessSpeed });
         Assert.Equal(2 * workTime, Block(1001).tuk.skeletonAnimation.timeScale, 4);
+        EngineHost.Step();
+        Assert.NotNull(Host.Find("JiayouWorker/Effect"));
         Assert.Equal(1, TaskRecordModel.Instance.GetFeverNumber());
         Assert.Equal(45, DailyRecordModel.Instance.GetNeedCarRunTimes());
         EngineHost.Run(20.1f);
 
         Assert.False(skills.IsInGlobakSkill);
+        // the fever's end leaves the master button hidden while its cooldown runs
+        Assert.Null(Host.Find("Line1001/BoxStation/TransStation/TransManager/SkillButton"));
         Assert.Equal(1f, skills.ProductMoveSpeed);
         Assert.NotEmpty(earned);
         Assert.Equal(earned.Sum().ToString(), Panel<DongyuanEarnPanel>("DongyuanEarnPanel").contentText.text);
@@ -256,5 +270,12 @@ public class ActionTests
         EngineHost.Step();
         // Line transStationSpeed 1.5 x trans level 1 speed 2
         Assert.Equal(3f * EngineHost.FrameTime, Vector3.Distance(from, worker.transform.position), 4);
+
+        for (int i = 0; i < 4; i++) Factory.LvUpTransStation(1001, 1001);
+        while (worker.workerState != WorkerState.GoToTakeProduct) EngineHost.Step();
+        from = worker.transform.position;
+        EngineHost.Step();
+        // level 5 speed 2.8
+        Assert.Equal(4.2f * EngineHost.FrameTime, Vector3.Distance(from, worker.transform.position), 4);
     }
 }

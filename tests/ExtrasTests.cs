@@ -226,24 +226,28 @@ public class ExtrasTests
         Assert.True(Shows("好像有兔在偷懒..."));
         EngineHost.Run(2.1f);
         Assert.Null(Host.Find("TestTukEat/dialog"));
-        EngineHost.PressKey(KeyCode.C);
-        Assert.NotNull(Host.Find("TestTukEat/dialog/info"));
+        // the Tu state (key C, which also makes a worker lazy) plays the clip that calls ShowTu
+        Host.Find("TestTukEat").GetComponent<Animator>().SetBool("Tu", true);
+        EngineHost.Step();
+        Assert.True(Shows("吃太多了。。。"));
     }
 
     [Fact]
-    public void FirstSkillButtonBoostsForTwentySecondsAndTheWorkerCheers()
+    public void FirstSkillButtonBoostsForTwentySeconds()
     {
         StartMain();
-        Assert.Null(Host.Find("JiayouWorker/Effect"));
-        Click("GlobalSkillUI/skillButton");
+        Assert.Null(Host.Find("GlobalSkillUI/skillButton"));
+        TestGame.Reset();
+        Scenes.Register();
+        UnityEngine.SceneManagement.SceneManager.LoadScene(MainExtras.Debug);
         EngineHost.Step();
-        Assert.NotNull(Host.Find("JiayouWorker/Effect"));
+        Click("GlobalSkillUI/skillButton");
+        Assert.Equal(2f, SkillManager.Instance.ProductMoveSpeed);
         EngineHost.Run(19.5f);
         Assert.NotNull(Host.Find("GlobalSkillUI/skillButton"));
         EngineHost.Run(0.6f);
         Assert.Null(Host.Find("GlobalSkillUI/skillButton"));
         Assert.NotNull(Host.Find("UIRoot/DongyuanEarnPanel"));
-        Assert.Null(Host.Find("JiayouWorker/Effect"));
         EngineHost.Run(5);
         Assert.NotNull(Host.Find("GlobalSkillUI/skillButton"));
     }

@@ -85,8 +85,8 @@ namespace Runtime.Modules.AI.CoinDuck
             // Targets are points taken from the collider's point list.
             Vector2[] dotArray =
                 _stateMachine.gameObject.GetComponent<DuckAI1>().polygonCollider2D.points;
-            // The int overload of Random.Range excludes its upper bound.
-            nextPos = dotArray[Random.Range(0, dotArray.Length - 1)];
+            // The int overload of Random.Range excludes its upper bound, so every point can be picked.
+            nextPos = dotArray[Random.Range(0, dotArray.Length)];
         }
 
         public override void OnStateEnter()
