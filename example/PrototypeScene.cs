@@ -93,7 +93,10 @@ public static class WebViewScene
         Host.Add<TopSceneManager>(Host.Make("Top"), top =>
         {
             top.webview.name = "TopWebView";
-            top.webview.AddComponent<UniWebView>().url = "https://example.com/top";
+            var view = top.webview.AddComponent<UniWebView>();
+            view.url = "https://example.com/top";
+            view.loadOnStart = true;
+            view.autoShowWhenLoadComplete = true;
             top.webview.SetActive(false);
         });
 

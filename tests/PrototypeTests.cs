@@ -43,6 +43,9 @@ public class PrototypeTests
         var output = Products(2002);
         Assert.NotEmpty(output);
         Assert.All(output, p => Assert.True(p.transform.position.x > 6f));
+        // Process 1001 at level 1 adds rise 10 x valueMultiPara 1 to the input's price (x 1.5 on a rare roll).
+        int price = made[0].Price + 10;
+        Assert.All(output, p => Assert.Contains(p.Price, new[] { price, (int)Math.Round(price * 1.5) }));
 
         EngineHost.Run(2.1f);
         // The TestStation at the end took the first outputs off; only the next batch is left.
@@ -91,7 +94,9 @@ public class PrototypeTests
         Assert.Equal("Show web view in 7s", top.countDownText.text);
         Assert.False(top.webview.activeSelf);
         EngineHost.Run(7f);
-        Assert.True(top.webview.activeSelf);
+        var topView = top.webview.GetComponent<UniWebView>();
+        Assert.Equal("https://example.com/top", topView.loadedUrl);
+        Assert.True(topView.isShown);
 
         EngineHost.Click(GameObject.Find("Navigator/ToPathExamples"));
         Assert.Equal(PathExamplesScene.Name, SceneManager.GetActiveScene().name);

@@ -117,17 +117,20 @@ public class SdkTests
     }
 
     [Fact]
-    public void ApmTagsAndCrashReachTheApmService()
+    public void ApmTagsExceptionsAndCrashReachTheApmService()
     {
         TestGame.Reset();
         var apm = Apm.Instance;
         apm.Tags.Clear();
+        apm.Exceptions.Clear();
         apm.CrashRequests = 0;
 
         LGSDKDevKit.AddApmTags("level", "3");
+        Singeton<LGApmService>.Instance.ReportException("at Game.Start()");
         LGSDKDevKit.TriggerCrash();
 
         Assert.Equal("3", apm.Tags["level"]);
+        Assert.Equal(new[] { "at Game.Start()" }, apm.Exceptions);
         Assert.Equal(1, apm.CrashRequests);
     }
 

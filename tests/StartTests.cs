@@ -111,6 +111,23 @@ public class LoadingTests
     }
 
     [Fact]
+    public void TheMainSceneEnteredAgainFromTheNavigatorRebuildsItsLine()
+    {
+        TestGame.Reset();
+        Program.Start();
+        EngineHost.Run(3);
+        SceneManager.LoadScene(WebViewScene.Name);
+        EngineHost.Step();
+        Assert.True(EngineHost.Click(Host.Find("Navigator/ToLoading")));
+        EngineHost.Run(6);
+
+        Assert.Equal(Scenes.Main, SceneManager.GetActiveScene().name);
+        Assert.Empty(EngineHost.Errors);
+        Assert.Equal("500", Text("Line1001/ProcessPath1002/operation/unlockButton/costText"));
+        Assert.NotNull(Text("Line1001/BoxStation/Storage/text"));
+    }
+
+    [Fact]
     public void CadpaPanelOpensFromTheLoadingScreenAndClosesOnItsButton()
     {
         TestGame.Reset();

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Project.Framework
 {
     /// <summary>
-    /// 消息中心：一个消息可以有多个监听，没有监听时发送什么也不做。
+    /// 消息中心：一个消息可以有多个监听，没有监听时发送什么也不做；对象销毁时用 Unregister 移除自己的监听。
     /// Send 只通知无参监听，Send&lt;T&gt; 只通知参数类型为 T 的监听。
     /// </summary>
     public class MsgCenter : Singleton<MsgCenter>
@@ -19,6 +19,14 @@ namespace Project.Framework
         public void Register<T>(MsgType msgType, Action<T> callback)
         {
             _Add(msgType, callback);
+        }
+
+        public void Unregister(MsgType msgType, Action callback)
+        {
+            if (_listeners.TryGetValue(msgType, out var list))
+            {
+                list.Remove(callback);
+            }
         }
 
         public void Send(MsgType msgType)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Runtime.Modules;
 using UnityEngine;
 
@@ -7,6 +8,10 @@ public partial class ProcessStationObj: MonoBehaviour
     {
         int inputProduct;  // 输入半成品
         int outputProduct; // 输出成品
+        int factoryId;
+        int lineId;
+        string processId;
+        Queue<int> inputPrices = new Queue<int>(); // 加工中的半成品价格, 按加工顺序
 
         public GameObject productPrefab;   // 产品
         LineObj lineCmp;
@@ -14,7 +19,9 @@ public partial class ProcessStationObj: MonoBehaviour
         public void Init(int factoryId, int lineId, LineObj cmp)
         {
             // 产线的第一个加工站决定输入输出
-            string processId = Singleton<FactoryModel>.Instance.GetProcessStations(lineId)[0].ToString();
+            this.factoryId = factoryId;
+            this.lineId = lineId;
+            processId = Singleton<FactoryModel>.Instance.GetProcessStations(lineId)[0].ToString();
             inputProduct = Singleton<ProcessStationTable>.Instance.GetTbInt(processId, "input");
             outputProduct = Singleton<ProcessStationTable>.Instance.GetTbInt(processId, "output");
             lineCmp = cmp;
@@ -31,6 +38,7 @@ public partial class ProcessStationObj: MonoBehaviour
                 return;
             }
             
+            inputPrices.Enqueue(product.Price);
             //让这个product消失
             product.Destroy();
             PlayProcessAnimation();
@@ -40,15 +48,19 @@ public partial class ProcessStationObj: MonoBehaviour
         {
             var product = GameObject.Instantiate(productPrefab, transform.position, Quaternion.identity);
             var cmp = product.GetComponent<Product>();
-            // The processed product is spawned at the station with the fixed processed price.
-            cmp.Init(outputProduct, GetPriceAfterProcess());
+            // The processed product is spawned at the station with its processed price.
+            cmp.Init(outputProduct, GetPriceAfterProcess(inputPrices.Dequeue()));
             lineCmp.AddProductToLine(cmp);
         }
 
-        int GetPriceAfterProcess()
+        int GetPriceAfterProcess(int inputPrice)
         {
-            // Every processed product gets the same price, whatever the input.
-            return 100;
+            // 同主线 ProcessBlock: 加工站表和加工等级表的数值, 概率同样读 rise
+            string lv = Singleton<FactoryModel>.Instance.GetProcessStationLv(factoryId, lineId, int.Parse(processId)).ToString();
+            int rise = Singleton<ProcessingStationLvTable>.Instance.GetTbInt(lv, "rise");
+            float valueMultiPara = Singleton<ProcessStationTable>.Instance.GetTbInt(processId, "valueMultiPara");
+            float multiple = Singleton<ProcessingStationLvTable>.Instance.GetTbFloat(lv, "multiple");
+            return GlobalConfig.CalProcessedProductPrice(inputPrice, valueMultiPara, rise, rise, multiple).price;
         }
     }
 }

@@ -10,6 +10,7 @@ public class Product: MonoBehaviour
     private int price; // 线程起点的初始价格
     bool isAddToLine;
     public int ProductId => productId;
+    public int Price => price;
     /// <summary>
     /// price defaults to 0 when a caller gives only the id.
     /// </summary>

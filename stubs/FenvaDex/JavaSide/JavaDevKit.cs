@@ -135,13 +135,14 @@ namespace FenvaDex.JavaSide
     }
 
     /// <summary>
-    /// Records that it was started, its tags and crash requests; it never crashes the process.
+    /// Records that it was started, its tags, reported exceptions and crash requests; it never crashes the process.
     /// </summary>
     public class Apm : JavaObject
     {
         public static readonly Apm Instance = new Apm();
         public bool Started;
         public int CrashRequests;
+        public readonly List<string> Exceptions = new List<string>();
         public readonly Dictionary<string, string> Tags = new Dictionary<string, string>();
 
         public override object Call(string method, object[] args)
@@ -150,6 +151,7 @@ namespace FenvaDex.JavaSide
             {
                 case "init": Started = true; break;
                 case "addTags": Tags[(string)args[0]] = (string)args[1]; break;
+                case "reportException": Exceptions.Add((string)args[0]); break;
                 case "triggerCrash": CrashRequests++; break;
             }
             return null;
