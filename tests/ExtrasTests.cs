@@ -8,7 +8,8 @@ using Xunit;
 /// <summary>Ducks, gold box, settings, camera, coins and the small scripts (jobs J10, J11, J13-J16, J21).</summary>
 public class ExtrasTests
 {
-    static string StartMain(string dir = null)
+    /// <summary>The game started through the loading scene, in a fresh save folder or in dir; returns the folder.</summary>
+    internal static string StartMain(string dir = null)
     {
         var fresh = TestGame.Reset();
         if (dir != null) Application.persistentDataPath = dir;

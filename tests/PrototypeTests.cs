@@ -56,9 +56,7 @@ public class PrototypeTests
     [Fact]
     public void GameStartsAgainAfterThePrototypeWroteItsSaves()
     {
-        var dir = TestGame.Reset();
-        Program.Start();
-        EngineHost.Run(3);
+        var dir = ExtrasTests.StartMain();
         Assert.True(EngineHost.Click(Host.Find("Line1001/MaterialPath/lvUpButton/button")));
         PrototypeScene.Register();
         SceneManager.LoadScene(PrototypeScene.Name);
@@ -66,10 +64,7 @@ public class PrototypeTests
         Assert.True(EngineHost.Click(Host.Find("UIRoot/TaskPanel/taskButton")));
         var money = UserModel.Instance.GetMoney();
 
-        TestGame.Reset();
-        Application.persistentDataPath = dir;
-        Program.Start();
-        EngineHost.Run(3);
+        ExtrasTests.StartMain(dir);
 
         Assert.Empty(EngineHost.Errors);
         Assert.Equal(money, UserModel.Instance.GetMoney());

@@ -70,16 +70,7 @@ public class LoadingTests
     [Fact]
     public void PlayStopAndStartAgainResumesMoneyLevelTaskAndRecords()
     {
-        var dir = TestGame.Reset();
-        void Restart()
-        {
-            TestGame.Reset();
-            Application.persistentDataPath = dir;
-            Program.Start();
-            EngineHost.Run(3);
-        }
-        Program.Start();
-        EngineHost.Run(3);
+        var dir = ExtrasTests.StartMain();
         Assert.True(EngineHost.Click(Host.Find("Line1001/MaterialPath/lvUpButton/button")));
         EngineHost.Run(60);
         // stop right after a truck's payout
@@ -91,7 +82,7 @@ public class LoadingTests
         var runs = DailyRecordModel.Instance.GetCarRunTimes();
         Assert.True(runs > 0);
 
-        Restart();
+        ExtrasTests.StartMain(dir);
         Assert.Equal(money, UserModel.Instance.GetMoney());
         Assert.Equal(2, FactoryModel.Instance.GetMaterialStationLv(1001, 1001));
         Assert.Equal(spent, RecordModel.Instance.GoldSpend);
@@ -106,7 +97,7 @@ public class LoadingTests
         FactoryModel.Instance.LvUpProcessStation(1001, 1001, 1001);
         MsgCenter.Instance.Send(MsgType.NtfTaskProcess);
         Assert.True(EngineHost.Click(Host.Find("UIRoot/TaskPanel/taskButton")));
-        Restart();
+        ExtrasTests.StartMain(dir);
         Assert.Equal("卡车运货10次[0/10]", Text("UIRoot/TaskPanel/taskInfoText"));
     }
 
