@@ -36,11 +36,6 @@ public class LinePathRootObj : MonoBehaviour
         GetComponentInChildren<PackStatingStorage>().Init(factoryId, lineId);
     }
 
-    void OnDestroy()
-    {
-        Singleton<MsgCenter>.Instance.Unregister(MsgType.RefreshProductionLine, ShowLines);
-    }
-
     // 已开放(等级0以上)的加工站才显示, 解锁后显示下一个
     void ShowProcess(int index)
     {

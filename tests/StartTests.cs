@@ -116,6 +116,11 @@ public class LoadingTests
         Assert.Empty(EngineHost.Errors);
         Assert.Equal("500", Text("Line1001/ProcessPath1002/operation/unlockButton/costText"));
         Assert.NotNull(Text("Line1001/BoxStation/Storage/text"));
+
+        // the first visit's listeners are dropped, so a level-up runs through
+        Assert.True(EngineHost.Click(Host.Find("Line1001/BoxStation/lvUpButton/button")));
+        Assert.Empty(EngineHost.Errors);
+        Assert.Equal("2", Text("Line1001/BoxStation/lvUpButton/lvText"));
     }
 
     [Fact]

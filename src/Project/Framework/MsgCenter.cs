@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Project.Framework
 {
     /// <summary>
-    /// 消息中心：一个消息可以有多个监听，没有监听时发送什么也不做；对象销毁时用 Unregister 移除自己的监听。
+    /// 消息中心：一个消息可以有多个监听，没有监听时发送什么也不做；拥有者(委托的 Target)是已销毁的引擎对象的监听会被移除，不再调用。
     /// Send 只通知无参监听，Send&lt;T&gt; 只通知参数类型为 T 的监听。
     /// </summary>
     public class MsgCenter : Singleton<MsgCenter>
@@ -19,14 +19,6 @@ namespace Project.Framework
         public void Register<T>(MsgType msgType, Action<T> callback)
         {
             _Add(msgType, callback);
-        }
-
-        public void Unregister(MsgType msgType, Action callback)
-        {
-            if (_listeners.TryGetValue(msgType, out var list))
-            {
-                list.Remove(callback);
-            }
         }
 
         public void Send(MsgType msgType)
@@ -55,10 +47,15 @@ namespace Project.Framework
             list.Add(callback);
         }
 
-        // 复制一份，监听回调里再注册也不影响本次发送
+        // 先移除拥有者已销毁的监听，再复制一份，监听回调里再注册也不影响本次发送
         private List<Delegate> _GetListeners(MsgType msgType)
         {
-            return _listeners.TryGetValue(msgType, out var list) ? new List<Delegate>(list) : new List<Delegate>();
+            if (!_listeners.TryGetValue(msgType, out var list))
+            {
+                return new List<Delegate>();
+            }
+            list.RemoveAll(listener => listener.Target is UnityEngine.Object owner && owner == null);
+            return new List<Delegate>(list);
         }
     }
 }
