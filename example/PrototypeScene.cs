@@ -21,10 +21,6 @@ public static class PrototypeScene
 
     static void Build()
     {
-        // The prototype's MainScene keeps its saves under Application.dataPath: here the game's save
-        // folder, so it finds the lines the game has unlocked.
-        Application.dataPath = Application.persistentDataPath;
-
         var product = EngineHost.Prefab("Product");
         product.AddComponent<SpriteRenderer>();
         product.AddComponent<BoxCollider2D>().size = new Vector2(0.6f, 0.6f);

@@ -12,11 +12,15 @@ public class FloatGoldInfo : MonoBehaviour
     
     /// <summary>
     /// Raises the tip by FloatTipOffsetY over FloatTipTime, then hides it and puts it back at its
-    /// start position so it can be used again.
+    /// start position so it can be used again. A float still running is stopped, and its start kept.
     /// </summary>
     public void Float(int gold)
     {
-            floatTipDefaultPos = priceTip.position;
+            priceTip.DOKill();
+            if (!priceTip.gameObject.activeSelf)
+            {
+                floatTipDefaultPos = priceTip.position;
+            }
             priceTip.gameObject.SetActive(true);
             priceTipText.text = $"+{gold}";
             priceTip.DOMoveY(floatTipDefaultPos.y + FloatTipOffsetY, FloatTipTime).OnComplete(() =>

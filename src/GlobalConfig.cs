@@ -53,11 +53,11 @@ public static class GlobalConfig
     }
 
     /// <summary>
-    /// Rolls 0..9999 with &lt;=, so 0 still passes once in 10000 and 10000 or more always passes.
+    /// Rolls 0..9999 with &lt;, so 0 never passes and 10000 or more always passes.
     /// </summary>
     public static bool IsProbabilityValid(int probability)
     {
-        return Random.Range(0, 10000) <= probability;
+        return Random.Range(0, 10000) < probability;
     }
     
     private static PriceInfo ConvertToPriceInfo(int price, bool isMultiple)

@@ -107,9 +107,7 @@ public class GoldBoxObject : MonoBehaviour
             yield return new WaitForSeconds(1);
             CountDownTime--;
         }
-        // When the local countdown ends the box is shown directly, without the task check in
-        // UpdateGoldBoxActive.
-        goldBox.gameObject.SetActive(true);
-        bg.gameObject.SetActive(true);
+        // When the local countdown ends the box is shown if the task check allows it.
+        UpdateGoldBoxActive();
     }
 }

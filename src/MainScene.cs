@@ -18,8 +18,8 @@ public class MainScene : MonoBehaviour
         AllTables.Init();
         
         Singleton<SaveManager>.Instance.SetSaver(new SaverOfSaveGame());
-        // Save files go under Application.dataPath with a json extension.
-        Singleton<SaveManager>.Instance.InitSaver(Application.dataPath);
+        // Save files go under Application.persistentDataPath with a json extension.
+        Singleton<SaveManager>.Instance.InitSaver(Application.persistentDataPath);
         Singleton<SaveManager>.Instance.SetSaveFileExtension("json");
         Singleton<SaveService>.Instance.SetSaveMode(SaveService.SaveMode.Compatible);
         Singleton<SaveService>.Instance.InitData();

@@ -46,6 +46,7 @@ public class MoodObj : MonoBehaviour
     #endregion
 
     private MoodType curPlayingMood = MoodType.None;
+    private Coroutine moodTimer;
 
     public string moodType;
 
@@ -112,10 +113,13 @@ public class MoodObj : MonoBehaviour
         }
 
         _PlayMood(moodType);
+        // The timer of the mood replaced is cancelled, so it cannot stop this one early.
+        if (moodTimer != null) {
+            StopCoroutine(moodTimer);
+            moodTimer = null;
+        }
         if (durationTime != 0) {
-            // The timer is never cancelled, so a timer from an earlier mood can stop a later one
-            // early.
-            StartCoroutine(Timer(durationTime));
+            moodTimer = StartCoroutine(Timer(durationTime));
         }
     }
 

@@ -170,9 +170,6 @@ public class ProcessBlock : Block
         return Singleton<FactoryModel>.Instance.GetProcessStationLv(factoryId, lineId, processId);
     }
 
-    /// <summary>
-    /// Same table field as GetProcessStationProbability; both read rise.
-    /// </summary>
     int GetProcessStationRise()
     {
         return Singleton<ProcessingStationLvTable>.Instance.GetTbInt(GetProcessStationLv().ToString(), "rise");
@@ -185,7 +182,7 @@ public class ProcessBlock : Block
 
     int GetProcessStationProbability()
     {
-        return Singleton<ProcessingStationLvTable>.Instance.GetTbInt(GetProcessStationLv().ToString(), "rise");
+        return Singleton<ProcessingStationLvTable>.Instance.GetTbInt(GetProcessStationLv().ToString(), "probability");
     }
 
     float GetProcessStationMultiple()
@@ -373,7 +370,10 @@ public class ProcessBlock : Block
     /// </summary>
     void ResetLazyState()
     {
-        tuk.mood.StopMood();
+        if (tuk.mood != null)
+        {
+            tuk.mood.StopMood();
+        }
         lazyStage = 0;
         lazyTime = 0;
         lazyMaxTime = 0;

@@ -69,7 +69,7 @@ public class SDKManager : Singleton<SDKManager>
                 },
                     (Errno, ErrMsg) =>
                 {
-
+                    _failCcallback?.Invoke(Errno, ErrMsg);
                 }
                 );
                 

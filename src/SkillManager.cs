@@ -91,8 +91,8 @@ public class SkillManager : Singleton<SkillManager>
     private void OnStopPackSkill()
     {
         _isInPackSkill = false;
-        // Resets to 1 even while the global skill runs, dropping its doubling.
-        ProductMoveSpeed = 1f;
+        // The global skill's doubling stays while it runs.
+        ProductMoveSpeed = _isInGlobalSkill ? 2f : 1f;
     }
     
     private void OnStartGlobalSkill()
@@ -110,12 +110,11 @@ public class SkillManager : Singleton<SkillManager>
     private void OnStopGlobalSkill()
     {
         _isInGlobalSkill = false;
-        // Resets every speed to 1. This also removes the boost of any station skill still running,
-        // while that skill's flag stays set.
-        ProductMoveSpeed = 1f;
-        ProcessSpeed = 1f;
-        TransSpeed = 1f;
-        TransWorkerSpeed = 1f;
+        // Back to 1, or to the boost of a station skill still running.
+        ProductMoveSpeed = _isInPackSkill ? 2f : 1f;
+        ProcessSpeed = _isInProcessSkill ? 1.5f : 1f;
+        TransSpeed = _isInTransSkill ? 5f : 1f;
+        TransWorkerSpeed = _isInTransSkill ? 2f : 1f;
         Singleton<MsgCenter>.Instance.Send(MsgType.FactoryGlobalSkillStop);
     }
     private void OnStartTransSkill()
@@ -129,8 +128,8 @@ public class SkillManager : Singleton<SkillManager>
     private void OnStopTransSkill()
     {
         _isInTransSkill = false;
-        TransSpeed = 1f;
-        TransWorkerSpeed = 1f;
+        TransSpeed = _isInGlobalSkill ? 2f : 1f;
+        TransWorkerSpeed = _isInGlobalSkill ? 2f : 1f;
     }
     
     private void OnStartProcessSkill()
@@ -143,7 +142,7 @@ public class SkillManager : Singleton<SkillManager>
     private void OnStopProcessSkill()
     {
         _isInProcessSkill = false;
-        ProcessSpeed = 1f;
+        ProcessSpeed = _isInGlobalSkill ? 2f : 1f;
     }
     #endregion
    

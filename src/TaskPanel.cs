@@ -186,11 +186,12 @@ public class TaskPanel : BaseUI, IPointerClickHandler
         bar.fillAmount = 1.0f * info.value1 / info.value;
         if (Singleton<TaskModel>.Instance.IsCurTaskBegin())
         {
+            taskInfoText.GetComponent<TaskInfoObj>().CanClick = false;
             StartCoroutine(ShowDialogIE());
         }
         else
         {
-            taskInfoText.GetComponent<TaskInfoObj>().CanClick = true;
+            taskInfoText.GetComponent<TaskInfoObj>().CanClick = isFinish;
         }
     }
 
@@ -267,7 +268,7 @@ public class TaskPanel : BaseUI, IPointerClickHandler
     {
         isShowDialogEnd = false;
         DialogObject.gameObject.SetActive(false);
-        // The task text becomes clickable only after the dialog is gone.
-        taskInfoText.GetComponent<TaskInfoObj>().CanClick = true;
+        // The task text claims a finished task only after the dialog is gone.
+        taskInfoText.GetComponent<TaskInfoObj>().CanClick = Singleton<TaskModel>.Instance.GetTaskProgressInfo(taskId).canFinished;
     }
 }

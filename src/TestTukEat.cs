@@ -122,7 +122,7 @@ public class TestTukEat : MonoBehaviour
         }
         else if (clickCount == 6)
         {
-            info.text = $"你点了我{clickCount}次了 是不是没完了";
+            info.text = $"你点了我{clickCount + 1}次了 是不是没完了";
         } 
         else 
         {

@@ -51,10 +51,9 @@ public class UICurrencyCollect : MonoBehaviour
 		// same canvas.
 		base.transform.SetAsLastSibling();
 		base.transform.parent.transform.SetAsLastSibling();
-		// Integer division before the float conversion, so x is a whole number from -2 to 2 and y
-		// from 0 to 2.
-		float x = UnityEngine.Random.Range(-200, 250) / 100;
-		float y = UnityEngine.Random.Range(50, 250) / 100;
+		// x from -2 to 2.49 and y from 0.5 to 2.49.
+		float x = UnityEngine.Random.Range(-200, 250) / 100f;
+		float y = UnityEngine.Random.Range(50, 250) / 100f;
 		_v_middle[0] = _startPos1 + new Vector3(x, y, 0f);
 		// DOPath starts from the current position, so each one-point path is a single leg from
 		// wherever the coin is.

@@ -173,8 +173,6 @@ public class Worker: MonoBehaviour
 
     void OnLayDownBox()
     {
-        // carryMoney keeps its previous value when the last take found nothing, so that amount is
-        // passed to the truck again.
         targetTruckList.SetMoney(carryMoney);
         _skeletonAnimationController.Play("poton_to_run",true);
         UpdateTruckBoxes();
@@ -190,6 +188,8 @@ public class Worker: MonoBehaviour
         var transStationLv=FactoryModel.Instance.GetTransStationLv(GetFactoryId(),GetLineId());
         int capecity = TransStationLvTable.Instance.GetTbInt(transStationLv.ToString(), "carryMoney");
         var total = GetTotalPrice();
+        // A take that finds nothing carries nothing.
+        carryMoney = 0;
         if (total != 0)
         {
             // Takes at most the level capacity; e.g. 500 stored with capacity 200 carries 200 and

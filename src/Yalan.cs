@@ -14,7 +14,7 @@ public class Yalan : MonoBehaviour
     public Transform endPos;
     public SkeletonAnimationController ske;
     
-     void Start()
+     void OnEnable()
     {
         StartCoroutine(Timer());
     }

@@ -14,8 +14,8 @@ public class test : MonoBehaviour
     {
         // 创建saver对象并添加到存储服务器中
         Singleton<SaveManager>.Instance.SetSaver(new SaverOfSaveGame());
-        // The saver is initialised with the project's data folder as its path.
-        Singleton<SaveManager>.Instance.InitSaver(Application.dataPath);
+        // The saver is initialised with the persistent data folder as its path.
+        Singleton<SaveManager>.Instance.InitSaver(Application.persistentDataPath);
         Singleton<SaveManager>.Instance.SetSaveFileExtension("json");
         // 存储单例模式,设置本地文件/内存模式
         Singleton<SaveService>.Instance.SetSaveMode(SaveService.SaveMode.Local);

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using Project.Framework;
+using Runtime.Commands;
 using Runtime.Modules;
 using UnityEngine;
 using Xunit;
@@ -67,6 +68,11 @@ public class ActionTests
         // process 1002 levels up at 150 x 1.5
         Click("Line1001/ProcessPath1002/operation/lvUpButton/button");
         Assert.Equal(350 - 225, Money);
+
+        // unlocking it again is refused and costs nothing
+        UserModel.Instance.AddMoney(500);
+        Assert.False(new UnlockProcessCmd().Do(new List<int> { 1001, 1001, 1002 }));
+        Assert.Equal(625, Money);
     }
 
     [Fact]
@@ -103,6 +109,32 @@ public class ActionTests
         EngineHost.Run(0.5f);
         EngineHost.Click(Host.Find("UIRoot/TaskDetailPanel"));
         Assert.Null(Panel<TaskDetailPanel>("TaskDetailPanel"));
+        // so does the task text
+        Click("UIRoot/TaskPanel/taskInfoText");
+        Assert.NotNull(Panel<TaskDetailPanel>("TaskDetailPanel"));
+    }
+
+    [Fact]
+    public void ASecondClaimWhileTheRewardTipFloatsPutsTheTipBackInPlace()
+    {
+        StartMain(f =>
+        {
+            for (int task = 1001; task <= 1004; task++) TaskModel.Instance.FinishTask(task);
+            f.LvUpBoxStation(1001, 1001);
+            f.LvUpBoxStation(1001, 1001);
+        });
+        var tip = Panel<TaskPanel>("TaskPanel").floatGoldInfo.priceTip;
+        var start = tip.position;
+        Click("UIRoot/TaskPanel/taskButton");
+        EngineHost.Run(0.5f);
+        RecordModel.Instance.RecordGoldEarnBySell(3000);
+        MsgCenter.Instance.Send(MsgType.NtfTaskProcess);
+        Click("UIRoot/TaskPanel/taskButton");
+        Assert.True(Shows("+1500"));
+
+        EngineHost.Run(1.1f);
+        Assert.Equal(start, tip.position);
+        Assert.False(tip.gameObject.activeSelf);
     }
 
     [Fact]
@@ -151,8 +183,16 @@ public class ActionTests
         EngineHost.Run(1);
         Assert.True(Shows("24s"));
 
+        // a fever's end keeps the skill's boost, and the skill's end keeps the fever's doubling
+        MsgCenter.Instance.Send(MsgType.RequireStartGlobalSkill);
+        Assert.Equal(4f, SkillManager.Instance.ProductMoveSpeed);
+        MsgCenter.Instance.Send(MsgType.RequireStopGlobalSkill);
+        Assert.Equal(2f, SkillManager.Instance.ProductMoveSpeed);
+        MsgCenter.Instance.Send(MsgType.RequireStartGlobalSkill);
         EngineHost.Run(24.5f);
         Assert.False(SkillManager.Instance.IsInPackSkill);
+        Assert.Equal(2f, SkillManager.Instance.ProductMoveSpeed);
+        MsgCenter.Instance.Send(MsgType.RequireStopGlobalSkill);
         Assert.Equal(1f, SkillManager.Instance.ProductMoveSpeed);
         Assert.Null(Host.Find("Line1001/BoxStation/PackManager/SkillButton"));
         EngineHost.Run(275);
@@ -235,6 +275,12 @@ public class ActionTests
         Click(Pack);
         Assert.Equal("老大，金币不够啊。。。", Tip);
         Assert.Contains(AudioManager.Instance.SoundPlayer.oneShots, c => c.name == "CoinLake");
+        // the upgrade commands themselves refuse too
+        var line = new List<int> { 1001, 1001 };
+        Assert.False(new UpgradeMaterialStationCmd().Do(line));
+        Assert.False(new UpgradePackStationCmd().Do(line));
+        Assert.False(new UpgradeTransStationCmd().Do(line));
+        Assert.Equal(new[] { 2, 1, 1 }, new[] { Factory.GetMaterialStationLv(1001, 1001), Factory.GetBoxStationLv(1001, 1001), Factory.GetTransStationLv(1001, 1001) });
 
         for (int task = 1001; task <= 1003; task++) TaskModel.Instance.FinishTask(task);
         var earned = new List<int>();
@@ -258,6 +304,20 @@ public class ActionTests
         CDModel.Instance.InitData();
         Click(Pack);
         Assert.NotNull(Panel<GoldLackAdPanel>("GoldLackAdPanel"));
+    }
+
+    [Fact]
+    public void ARaisedRunTargetOnANewDayIsKeptForThatDay()
+    {
+        TestGame.Reset();
+        GameManager.Instance.InitGame();
+        SaveService.Instance.Save("DailyRecord", new DailyRecordData { RecordDate = "2000-1-1", ExData = new DailyRecordDataEx { CarRunTimes = 20, NeedCarRunTimes = 45 } });
+        DailyRecordModel.Instance.InitData();
+
+        DailyRecordModel.Instance.AddNeedCarRunTimes(30);
+        DailyRecordModel.Instance.AddCarRunTimes(1);
+        Assert.Equal(1, DailyRecordModel.Instance.GetCarRunTimes());
+        Assert.Equal(45, DailyRecordModel.Instance.GetNeedCarRunTimes());
     }
 
     [Fact]

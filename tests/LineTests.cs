@@ -99,4 +99,31 @@ public class LineTests
         RunUntil(() => earned.Count > 0);
         Assert.Contains(earned[0], new[] { 98, 197 });
     }
+
+    [Fact]
+    public void AWorkerWhoFindsTheStorageEmptyCarriesNothing()
+    {
+        // trans lv 4: two workers and two trucks both set off for the 100 stored
+        StartMain(f =>
+        {
+            for (int i = 0; i < 3; i++) f.LvUpTransStation(1001, 1001);
+            f.StoreToTransStation(1001, 1001, 100);
+        });
+        // each carried 50 on an earlier trip
+        foreach (var worker in Object.FindObjectsOfType<Worker>()) worker.carryMoney = 50;
+        var trucks = Object.FindObjectsOfType<Truck>();
+        Assert.Equal(2, trucks.Length);
+        RunUntil(() => trucks.All(t => t.truckState == TruckState.go));
+        Assert.Equal(new[] { 0, 100 }, trucks.Select(t => t.money).OrderBy(m => m));
+    }
+
+    [Fact]
+    public void ProcessPriceChanceIsReadFromTheProbabilityColumn()
+    {
+        StartMain(f => ProcessingStationLvTable.Instance.GetTB()["1"]["probability"] = "10000");
+        TestProduct Output() => Object.FindObjectsOfType<TestProduct>().FirstOrDefault(p => p.ProductId == 2002);
+        RunUntil(() => Output() != null);
+        // material 5 + process rise 10, and x1.5 on every roll
+        Assert.Equal(22, Output().Price);
+    }
 }

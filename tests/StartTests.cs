@@ -1,4 +1,5 @@
 using System.IO;
+using FenvaDex.JavaSide;
 using Project.Framework;
 using Runtime.Commands;
 using Runtime.Modules;
@@ -137,19 +138,26 @@ public class LoadingTests
     }
 
     [Fact]
-    public void MessageBoxRunsItsCallbackWhenClosed()
+    public void WithoutNetworkTheLoadingScreenOffersARetryThatStartsTheGame()
     {
         TestGame.Reset();
-        Scenes.Register();
-        int retries = 0;
-        UIManager.Instance.ShowUI("MessageBoxPanel", new MessageBoxData("网络错误", () => retries++));
-        EngineHost.Step();
-
-        Assert.Equal("网络错误", Text("UIRoot/MessageBoxPanel/contentText"));
+        try
+        {
+            RealNameManager.Instance.Offline = true;
+            Program.Start();
+            EngineHost.Run(1);
+            Assert.Equal("网络错误, 请稍检查网络", Text("UIRoot/MessageBoxPanel/contentText"));
+            Assert.Equal(Scenes.Loading, SceneManager.GetActiveScene().name);
+        }
+        finally
+        {
+            RealNameManager.Instance.Offline = false;
+        }
         EngineHost.Click(Host.Find("UIRoot/MessageBoxPanel/btn"));
-
-        Assert.Equal(1, retries);
         Assert.False(UIManager.Instance.IsUIShow("MessageBoxPanel"));
+
+        EngineHost.Run(3);
+        Assert.Equal(Scenes.Main, SceneManager.GetActiveScene().name);
     }
 
     [Fact]

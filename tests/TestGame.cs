@@ -28,7 +28,6 @@ public static class TestGame
         var dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         Application.persistentDataPath = dir;
-        Application.dataPath = dir;
         EngineHost.Reset();
         return dir;
     }

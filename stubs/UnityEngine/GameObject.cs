@@ -153,6 +153,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Runtime.StartCoroutine(this, routine);
+        public void StopCoroutine(Coroutine routine) => Runtime.StopCoroutines(this, c => c == routine);
         public void StopAllCoroutines() => Runtime.StopCoroutines(this, c => true);
 
         public void Invoke(string methodName, float time) => Runtime.AddInvoke(this, methodName, time, -1f);

@@ -153,7 +153,9 @@ namespace FenvaDex.Union {
             public void onBannerAdLoad(AndroidJavaObject ad) {
                 if (lgAndroidBannerAd != null) {
                     // The ad is stored before the loaded event is posted, so a handler can call
-                    // ShowBannerAd straight away.
+                    // ShowBannerAd straight away. A banner loaded before is destroyed first.
+                    if (lgAndroidBannerAd.androidBannerAd != null)
+                        lgAndroidBannerAd.androidBannerAd.Call("destroy");
                     lgAndroidBannerAd.androidBannerAd = ad;
                     if (lgAndroidBannerAd.OnBannerAdLoaded != null)
                         UnityDispatcher.PostTask(delegate { lgAndroidBannerAd.OnBannerAdLoaded(); });

@@ -24,6 +24,12 @@ namespace PathCreation.Examples {
 			}
 		}
 
+		void OnDestroy () {
+			if (pathCreator != null) {
+				pathCreator.pathUpdated -= OnPathChanged;
+			}
+		}
+
 		/// <summary>
 		/// Moves speed units of path length per second, independent of frame rate.
 		/// </summary>

@@ -6,7 +6,7 @@ namespace Runtime.Commands
 {
     /// <summary>
     /// Expects param in the order [factoryId, lineId, processId]. It fails without change when
-    /// coins are below the table unlockCost.
+    /// coins are below the table unlockCost or the station is already unlocked.
     /// </summary>
     public class UnlockProcessCmd : ICommand<List<int>>
     {
@@ -16,12 +16,10 @@ namespace Runtime.Commands
             int lineId = param[1];
             int processId = param[2];
             int cost = Project.Framework.Singleton<ProcessStationTable>.Instance.GetTbInt(processId.ToString(), "unlockCost");
-            if (UserModel.Instance.GetMoney() < cost)
+            if (UserModel.Instance.GetMoney() < cost || FactoryModel.Instance.GetProcessStationLv(factoryId, lineId, processId) > 0)
             {
                 return false;
             }
-            // UnlockProcessStation ignores stations that are already unlocked, but the cost is
-            // still charged after it.
             FactoryModel.Instance.UnlockProcessStation(factoryId, lineId, processId);
             UserModel.Instance.UseMoney(cost);
             return true;

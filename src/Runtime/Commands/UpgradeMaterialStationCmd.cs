@@ -5,7 +5,7 @@ namespace Runtime.Commands
 {
     /// <summary>
     /// Expects data in the order [factoryId, lineId]. The cost is read at the current level, before
-    /// the level-up.
+    /// the level-up; with too few coins nothing changes.
     /// </summary>
     public class UpgradeMaterialStationCmd : ICommand<List<int>>
     {
@@ -15,8 +15,10 @@ namespace Runtime.Commands
             int lineId = data[1];
             int nowLv = FactoryModel.Instance.GetMaterialStationLv(factoryId, lineId);
             int needMoney = Project.Framework.Singleton<MaterialStationLvTable>.Instance.GetTbInt(nowLv.ToString(), "cost");
-            // The level rises even if UseMoney then declines for lack of funds, because UseMoney
-            // returns quietly.
+            if (needMoney > UserModel.Instance.GetMoney())
+            {
+                return false;
+            }
             FactoryModel.Instance.LvUpMaterialStation(factoryId, lineId);
             UserModel.Instance.UseMoney(needMoney);
             TaskRecordModel.Instance.AddStationLvUp(1);

@@ -18,6 +18,10 @@ namespace Runtime.Commands
             // The cost is looked up by the current level before the level-up below, so it prices
             // the step from lv to lv+1.
             var cost = PackStationLvTable.Instance.GetTbInt(lv.ToString(), "cost");
+            if (cost > UserModel.Instance.GetMoney())
+            {
+                return false;
+            }
             FactoryModel.Instance.LvUpBoxStation(factoryId, stationId);
             UserModel.Instance.UseMoney(cost);
             TaskRecordModel.Instance.AddStationLvUp(1);

@@ -17,6 +17,10 @@ namespace Runtime.Commands
             var lv = FactoryModel.Instance.GetTransStationLv(factoryId, stationId);
             // Reads the level-up cost for the current level, before LvUpTransStation changes it.
             var cost = TransStationLvTable.Instance.GetTbInt(lv.ToString(), "lvUpCost");
+            if (cost > UserModel.Instance.GetMoney())
+            {
+                return false;
+            }
             FactoryModel.Instance.LvUpTransStation(factoryId, stationId);
             UserModel.Instance.UseMoney(cost);
             TaskRecordModel.Instance.AddStationLvUp(1);

@@ -104,6 +104,7 @@ namespace Runtime.Modules {
         /// <returns></returns>
         public int GetCarRunTimes()
         {
+	        _ResetRecordOnNextDay();
 	        return data.ExData.CarRunTimes;
         }
 
@@ -112,6 +113,7 @@ namespace Runtime.Modules {
         /// </summary>
         public int GetNeedCarRunTimes()
         {
+	        _ResetRecordOnNextDay();
 	        return data.ExData.NeedCarRunTimes;
         }
 
@@ -126,7 +128,8 @@ namespace Runtime.Modules {
         /// </summary>
         public void AddNeedCarRunTimes(int times)
         {
-	        // No day check here; only AddCarRunTimes triggers the daily reset.
+	        // A new day's reset comes first, so the change is kept for that day.
+	        _ResetRecordOnNextDay();
 	        data.ExData.NeedCarRunTimes += times;
 	        Save();
         }

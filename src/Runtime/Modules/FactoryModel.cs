@@ -351,12 +351,12 @@ namespace Runtime.Modules
                 int processStationCost =
                     Singleton<ProcessingStationLvTable>.Instance.GetTbInt(processStationLv.ToString(), "cost");
                 // Example: material cost 100 and process costs 80 and 0 give min(100, 80) = 80,
-                // then min(80, 0) = 0. A 0 after the first value does lower the result.
+                // and the 0 is skipped.
                 if (cost == 0)
                 {
                     cost = processStationCost;
                 }
-                else
+                else if (processStationCost != 0)
                 {
                     cost = UnityEngine.Mathf.Min(cost, processStationCost);
                 }
@@ -368,7 +368,7 @@ namespace Runtime.Modules
             {
                 cost = boxStationCost;
             }
-            else
+            else if (boxStationCost != 0)
             {
                 cost = UnityEngine.Mathf.Min(cost, boxStationCost);
             }
@@ -380,7 +380,7 @@ namespace Runtime.Modules
             {
                 cost = transStationCost;
             }
-            else
+            else if (transStationCost != 0)
             {
                 cost = UnityEngine.Mathf.Min(cost, transStationCost);
             }

@@ -55,12 +55,13 @@ public partial class ProcessStationObj: MonoBehaviour
 
         int GetPriceAfterProcess(int inputPrice)
         {
-            // 同主线 ProcessBlock: 加工站表和加工等级表的数值, 概率同样读 rise
+            // 同主线 ProcessBlock: 加工站表和加工等级表的数值
             string lv = Singleton<FactoryModel>.Instance.GetProcessStationLv(factoryId, lineId, int.Parse(processId)).ToString();
             int rise = Singleton<ProcessingStationLvTable>.Instance.GetTbInt(lv, "rise");
             float valueMultiPara = Singleton<ProcessStationTable>.Instance.GetTbInt(processId, "valueMultiPara");
+            int probability = Singleton<ProcessingStationLvTable>.Instance.GetTbInt(lv, "probability");
             float multiple = Singleton<ProcessingStationLvTable>.Instance.GetTbFloat(lv, "multiple");
-            return GlobalConfig.CalProcessedProductPrice(inputPrice, valueMultiPara, rise, rise, multiple).price;
+            return GlobalConfig.CalProcessedProductPrice(inputPrice, valueMultiPara, rise, probability, multiple).price;
         }
     }
 }

@@ -97,8 +97,9 @@ namespace Runtime.SDK
             
             UnityEngine.Debug.Log("加载广告");
 
-            // Each load creates a new ad object and assigns it to the field. The callbacks bound
+            // Each load releases the previous ad object and creates a new one. The callbacks bound
             // below belong to this instance only.
+            ReleaseAdObject();
             _lgAbsRewardVideoAd = LGSDKAd.MediationAdService.CreateRewardVideoAd();
             Bind_OnLoadError();
             Bind_OnRewardAdLoaded();
@@ -214,9 +215,12 @@ namespace Runtime.SDK
         {
             string str = SDKManager.Instance.InitSucessInfo.UserUniqueID + ":" + rewardName + "--" + rewardVerify.ToString() + "--Amount = " + rewardAmount;
             PrintD(str);
-            // The reward uses the stored _adParams values. The name, amount and rewardVerify
-            // passed in by the SDK are only logged.
-            _adParams.OnReward?.Invoke(_adParams.rewardName, _adParams.rewardAmount);
+            // A verified reward uses the stored _adParams values. The name and amount passed in by
+            // the SDK are only logged.
+            if (rewardVerify)
+            {
+                _adParams.OnReward?.Invoke(_adParams.rewardName, _adParams.rewardAmount);
+            }
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ namespace Runtime.Tools
         public void PlayForce(string state, int trackIndex = 0)
         {
             aniState = state;
-            SetAnimation(state, false);
+            SetAnimation(state, false, trackIndex);
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace Runtime.Tools
             }
 
             aniState = state;
-            SetAnimation(state, isLoop);
+            SetAnimation(state, isLoop, trackIndex);
         }
 
         public void SetSkin(string skinName)

@@ -108,11 +108,13 @@ namespace TalsaLix.StateMachine
         }
 
         /// <summary>
-        /// Order: exit the old state, enter the new one, then call OnStateEnter on every any-state
-        /// condition and the new state's own conditions before the next frame polls them.
+        /// Order: OnStateExit on the old state's conditions, exit the old state, enter the new one,
+        /// then call OnStateEnter on every any-state condition and the new state's own conditions
+        /// before the next frame polls them.
         /// </summary>
         void Transition(IState transitionState)
         {
+            ConditionOnExit();
             _currentState.OnStateExit();
             _currentState = transitionState;
             _currentState.OnStateEnter();
@@ -142,9 +144,11 @@ namespace TalsaLix.StateMachine
                 anyTransitionItem.Condition.OnStateExit();
             }
 
-            foreach (var transItem in transDic[_currentState])
-            {
-                transItem.Condition.OnStateExit();
+            if(transDic.ContainsKey(_currentState)) {
+                foreach (var transItem in transDic[_currentState])
+                {
+                    transItem.Condition.OnStateExit();
+                }
             }
         }
 

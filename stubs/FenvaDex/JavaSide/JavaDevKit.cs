@@ -30,12 +30,19 @@ namespace FenvaDex.JavaSide
         public static readonly RealNameManager Instance = new RealNameManager();
         public AndroidJavaProxy AntiAddictionGlobalCallback;
         public AndroidJavaProxy RealNameGlobalCallback;
+        // Set when the device has no network: the device check then answers onFail with -1.
+        public bool Offline;
 
         public override object Call(string method, object[] args)
         {
             switch (method)
             {
                 case "checkDeviceRealName":
+                    if (Offline)
+                    {
+                        ((AndroidJavaProxy)args[0]).Invoke("onFail", -1, "network error");
+                        break;
+                    }
                     ((AndroidJavaProxy)args[0]).Invoke("onSuccess", true, true);
                     break;
                 case "realNameAuth":
