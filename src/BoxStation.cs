@@ -41,8 +41,8 @@ public class BoxStation : MonoBehaviour
 
     private void OnClickLv()
     {
-        List<int> list = new List<int> { FactoryId, LineId };
-        Singleton<CommandManager>.Instance.Execute(new UpgradePackStationCmd(), list, () =>
+        List<int> ids = new List<int> { FactoryId, LineId };
+        Singleton<CommandManager>.Instance.Execute(new UpgradePackStationCmd(), ids, () =>
         {
             GameObject effect = Instantiate(LvUpEffect, lvUpButton.transform.position, Quaternion.identity);
             effect.GetComponent<LvUpEffect>().Play();

@@ -61,23 +61,22 @@ public class CameraController : MonoBehaviour
 
 	private void OnNativeMove(Touch touch)
 	{
-		Vector3 vector = touch.position;
+		Vector3 touchPosition = touch.position;
 		// After a multi-touch ends, the previous point is reset so the first single-finger frame
 		// makes no jump.
 		if (haveMoreTouch)
 		{
 			haveMoreTouch = false;
-			prevMousePos = vector;
+			prevMousePos = touchPosition;
 		}
-		offSet = m_camera.ScreenToWorldPoint(vector) - m_camera.ScreenToWorldPoint(prevMousePos);
+		offSet = m_camera.ScreenToWorldPoint(touchPosition) - m_camera.ScreenToWorldPoint(prevMousePos);
 		// Horizontal movement is dropped; only y ever scrolls.
 		offSet.x = 0f;
-		prevMousePos = vector;
+		prevMousePos = touchPosition;
 		// Speed is kept for coasting after release; the drag itself moves by deltaPosition × 0.01
 		// world units per pixel.
 		Speed = offSet / Time.deltaTime;
-		Vector2 deltaPosition = touch.deltaPosition;
-		base.transform.Translate(new Vector3(0f, (0f - deltaPosition.y) * 0.01f, 0f), Space.World);
+		base.transform.Translate(new Vector3(0f, -touch.deltaPosition.y * 0.01f, 0f), Space.World);
 		LimitPosition();
 	}
 
@@ -109,9 +108,9 @@ public class CameraController : MonoBehaviour
 				{
 					Speed = Vector3.zero;
 				}
-				Vector3 vector = Speed * Time.deltaTime;
-				vector.x = 0f;
-				base.transform.localPosition -= vector;
+				Vector3 delta = Speed * Time.deltaTime;
+				delta.x = 0f;
+				base.transform.localPosition -= delta;
 				LimitPosition();
 			}
 		}
@@ -141,8 +140,8 @@ public class CameraController : MonoBehaviour
 		m_camera.orthographicSize = PhoneHeight / 200f;
 		// The terms cancel out, so the final size is PhoneHeight × DesignWidth / (200 ×
 		// PhoneWidth); for 750×1334 that gives 6.67.
-		float num = RateOfPhone * DesignWidth / 200f * PhoneWidth / DesignWidth;
-		m_camera.orthographicSize = num * DesignWidth / PhoneWidth;
+		float baseSize = RateOfPhone * DesignWidth / 200f * PhoneWidth / DesignWidth;
+		m_camera.orthographicSize = baseSize * DesignWidth / PhoneWidth;
 	}
 
 	private void LimitPosition()
@@ -201,9 +200,9 @@ public class CameraController : MonoBehaviour
 			{
 				Speed = Vector3.zero;
 			}
-			Vector3 vector = Speed * Time.deltaTime;
-			vector.x = 0f;
-			base.transform.localPosition -= vector;
+			Vector3 delta = Speed * Time.deltaTime;
+			delta.x = 0f;
+			base.transform.localPosition -= delta;
 			LimitPosition();
 		}
 	}

@@ -39,8 +39,8 @@ public class DongyuanEarnPanel : BaseUI
 		{
 			Singleton<CommandManager>.Instance.Execute(new GetAdRewardCmd(), rewardCount, delegate
 			{
-				RewardInfoPanelData obj = new RewardInfoPanelData(rewardName, rewardCount);
-				MonoSingleton<UIManager>.Instance.ShowUI("RewardInfoPanel", obj);
+				RewardInfoPanelData rewardData = new RewardInfoPanelData(rewardName, rewardCount);
+				MonoSingleton<UIManager>.Instance.ShowUI("RewardInfoPanel", rewardData);
 			});
 		};
 		// The panel closes before the ad plays, so it never sits under the video.

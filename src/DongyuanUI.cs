@@ -7,7 +7,7 @@ public class DongyuanUI : MonoBehaviour
 {
 	public float speed = 50f;
 
-	private float x;
+	private float axisZ;
 
 	private void Start()
 	{
@@ -15,9 +15,9 @@ public class DongyuanUI : MonoBehaviour
 
 	private void Update()
 	{
-		// x keeps growing more negative, but Rotate with an angle normalises the axis, so only
+		// axisZ keeps growing more negative, but Rotate with an angle normalises the axis, so only
 		// speed × deltaTime sets the angle.
-		x -= 20f;
-		base.transform.Rotate(new Vector3(0f, 0f, x), speed * Time.deltaTime);
+		axisZ -= 20f;
+		base.transform.Rotate(new Vector3(0f, 0f, axisZ), speed * Time.deltaTime);
 	}
 }

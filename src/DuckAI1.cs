@@ -53,7 +53,7 @@ public class DuckAI1 : MonoBehaviour
     
     private Vector2 floatTipDefaultPos;
 
-    private UnityAction OnDeckDestroy;
+    private UnityAction OnDuckDestroy;
     
     private void Start()
     {
@@ -177,11 +177,11 @@ public class DuckAI1 : MonoBehaviour
 
     private int CalDuckAIGold()
     {
-        var all = Singleton<FactoryModel>.Instance.GetAllLv();
-        Debug.Log(all);
+        var totalLv = Singleton<FactoryModel>.Instance.GetAllLv();
+        Debug.Log(totalLv);
         // Reward is the base 7 plus the sum from GetAllLv; for example a total of 12 gives 19
         // coins.
-        return RewardGold + all;
+        return RewardGold + totalLv;
     }
 
     private void GiveReward()
@@ -206,7 +206,7 @@ public class DuckAI1 : MonoBehaviour
     
     private void FloatTip(int earnMoney)
     {
-        // Without priceTip the duck is hidden but never destroyed, and OnDeckDestroy never fires.
+        // Without priceTip the duck is hidden but never destroyed, and OnDuckDestroy never fires.
         if (priceTip != null)
         {
             // The start position is saved so the reusable tip can be put back after the rise.
@@ -221,7 +221,7 @@ public class DuckAI1 : MonoBehaviour
                 
                 // The destroy callback fires before the object is destroyed, while the duck still
                 // exists.
-                OnDeckDestroy?.Invoke();
+                OnDuckDestroy?.Invoke();
                 Destroy(transform.gameObject);
             });
         }
@@ -241,6 +241,6 @@ public class DuckAI1 : MonoBehaviour
 
     public void SetOnDestroy(UnityAction onDuckDestroy)
     {
-        OnDeckDestroy = onDuckDestroy;
+        OnDuckDestroy = onDuckDestroy;
     }
 }

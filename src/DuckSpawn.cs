@@ -34,10 +34,10 @@ public class DuckSpawn : MonoBehaviour
     Vector2 GetRandomPos()
     {
         // Spawn point is uniform within the collider's world-space bounds.
-        var bouns = _boxCollider2D.bounds;
+        var bounds = _boxCollider2D.bounds;
         
-        var x = UnityEngine.Random.Range(bouns.min.x, bouns.max.x);
-        var y = UnityEngine.Random.Range(bouns.min.y, bouns.max.y);
+        var x = UnityEngine.Random.Range(bounds.min.x, bounds.max.x);
+        var y = UnityEngine.Random.Range(bounds.min.y, bounds.max.y);
 
         return new Vector2(x, y);
     }

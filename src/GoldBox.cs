@@ -34,7 +34,7 @@ public class GoldBox : MonoBehaviour
     private void OnEnable()
     {
         // 60秒之内必须点击，否则这次机会消失
-        countDownTime = 60;
+        countDownTime = GlobalConfig.AdBoxDisappearTime;
         // Restarting on every enable resets the offer to a full 60 seconds; OnDisable stops both
         // coroutines.
         StartCoroutine(CountDownIE());

@@ -58,9 +58,9 @@ public class GoldBoxObject : MonoBehaviour
         }
         
         // 待完成任务id
-        var waitTaskConfig = Singleton<TaskModel>.Instance.GetCurTaskId();
+        var curTaskId = Singleton<TaskModel>.Instance.GetCurTaskId();
         // Current task ids of 1004 or lower keep the box hidden.
-        if (waitTaskConfig > 1004)
+        if (curTaskId > GlobalConfig.AdBoxUnlockMainTaskId)
         {
             Debug.Log("任务满足");
             goldBox.gameObject.SetActive(true);
@@ -97,7 +97,7 @@ public class GoldBoxObject : MonoBehaviour
         var curEarnGold = MonoSingleton<UIHelper>.Instance.CurTimeEarnGold;
         
         // 固定金币 + 当前挂机收益 * 15
-        return 1000 + Convert.ToInt32(curEarnGold * 15);
+        return 1000 + curEarnGold * 15;
     }
 
     IEnumerator RunCountTime()

@@ -31,9 +31,9 @@ public class GoldBoxPanel : BaseUI
 		{
 			Singleton<CommandManager>.Instance.Execute(new GetAdRewardCmd(), gold, delegate
 			{
-				RewardInfoPanelData obj = new RewardInfoPanelData("gold", gold);
+				RewardInfoPanelData rewardData = new RewardInfoPanelData("gold", gold);
 				MonoSingleton<UIManager>.Instance.CloseUI("GoldBoxPanel");
-				MonoSingleton<UIManager>.Instance.ShowUI("RewardInfoPanel", obj);
+				MonoSingleton<UIManager>.Instance.ShowUI("RewardInfoPanel", rewardData);
 			});
 		});
 		take10Button.onClick.AddListener(delegate
@@ -44,8 +44,8 @@ public class GoldBoxPanel : BaseUI
 			{
 				Singleton<CommandManager>.Instance.Execute(new GetAdRewardCmd(), rewardCount, delegate
 				{
-					RewardInfoPanelData obj = new RewardInfoPanelData(rewardName, rewardCount);
-					MonoSingleton<UIManager>.Instance.ShowUI("RewardInfoPanel", obj);
+					RewardInfoPanelData rewardData = new RewardInfoPanelData(rewardName, rewardCount);
+					MonoSingleton<UIManager>.Instance.ShowUI("RewardInfoPanel", rewardData);
 				});
 			};
 			// The full amount is granted only in the ad callback; the panel closes right after the
@@ -60,7 +60,7 @@ public class GoldBoxPanel : BaseUI
 		gold10 = Convert.ToInt32(param);
 		// Rounds to the nearest whole number; example: 125 gives 12.5, and Convert.ToInt32 rounds
 		// half to even, giving 12.
-		gold = Convert.ToInt32((float)gold10 / 10f);
+		gold = Convert.ToInt32(gold10 / 10f);
 		goldText.text = gold.ToString();
 	}
 

@@ -32,8 +32,8 @@ public class GoldLackAdPanel : BaseUI
 	public override void OnEnter<T>(T param)
 	{
 		// The same value is stored for the ad reward and shown as text.
-		int num = (gold = Convert.ToInt32(param));
-		goldText.text = num.ToString();
+		gold = Convert.ToInt32(param);
+		goldText.text = gold.ToString();
 	}
 
 	private void Close()
@@ -49,8 +49,8 @@ public class GoldLackAdPanel : BaseUI
 		{
 			Singleton<CommandManager>.Instance.Execute(new GetAdRewardCmd(), rewardCount, delegate
 			{
-				RewardInfoPanelData obj = new RewardInfoPanelData(rewardName, rewardCount);
-				MonoSingleton<UIManager>.Instance.ShowUI("RewardInfoPanel", obj);
+				RewardInfoPanelData rewardData = new RewardInfoPanelData(rewardName, rewardCount);
+				MonoSingleton<UIManager>.Instance.ShowUI("RewardInfoPanel", rewardData);
 			});
 		};
 		Close();

@@ -79,13 +79,12 @@ public class LoadingPanel : BaseUI
 
 	private void Update()
 	{
-		float num = (0f - Time.time) * scrollSpeed;
-		background.material.mainTextureOffset = new Vector2(num, num);
+		float offset = -Time.time * scrollSpeed;
+		background.material.mainTextureOffset = new Vector2(offset, offset);
 		// Clamped because the steps of 0.03 can overshoot 1.
-		float num2 = Mathf.Min(processValue, 1f);
-		progressBar.fillAmount = num2;
-		float num3 = Mathf.Floor(num2 * 100f);
-		progressText.text = num3 + "%";
+		float progress = Mathf.Min(processValue, 1f);
+		progressBar.fillAmount = progress;
+		progressText.text = Mathf.Floor(progress * 100f) + "%";
 		did.text = Singleton<SDKManager>.Instance.inotStr;
 	}
 }

@@ -49,7 +49,7 @@ public class MaterialPathLIneObj : MonoBehaviour
         SetTextContent();
     }
     
-    private int GetMaxTransLv()
+    private int GetMaxLv()
     {
         // 升级等级上限
         return Singleton<MaterialStationLvTable>.Instance.GetTB().Count;
@@ -60,7 +60,7 @@ public class MaterialPathLIneObj : MonoBehaviour
         
         // 设置等级
         int lv = Singleton<FactoryModel>.Instance.GetMaterialStationLv(factoryId, lineId);
-        lvUpButton.SetLv(lv, GetMaxTransLv());
+        lvUpButton.SetLv(lv, GetMaxLv());
         // 设置消耗, 最后一级（满级第9级的cost会是0）
         int cost= Singleton<MaterialStationLvTable>.Instance.GetTbInt(lv.ToString(), "cost");
         lvUpButton.SetCost(cost);
@@ -68,8 +68,7 @@ public class MaterialPathLIneObj : MonoBehaviour
     
     private void AddLvUpEffect(StationLvUpButton button)
     {
-        var father= button.gameObject.transform;
-        GameObject effect = Instantiate(LvUpEffect, father.transform.position, Quaternion.identity);
+        GameObject effect = Instantiate(LvUpEffect, button.transform.position, Quaternion.identity);
         effect.GetComponent<LvUpEffect>().Play();
     }
 

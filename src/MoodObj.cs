@@ -175,8 +175,8 @@ public class MoodObj : MonoBehaviour
         curPlayingMood = moodType;
     }
 
-    int GetEnumValue<T>(T enumType) {
-        return Convert.ToInt32(enumType);
+    int GetEnumValue<T>(T enumValue) {
+        return Convert.ToInt32(enumValue);
     }
 
 

@@ -204,7 +204,7 @@ public class ProcessBlock : Block
 
         if (Singleton<SkillManager>.Instance.IsInProcessSkill)
         {
-            float price = (float)priceInfo.price;
+            float price = priceInfo.price;
             price *= 1.2f;
             priceInfo.price = Convert.ToInt32(price);
         }

@@ -225,14 +225,14 @@ public class ProcessPathLineObj : MonoBehaviour
     /// </summary>
     void AddStation(int sortOrderIndex = 0,bool isUpgradeShow=false)
     {
-        GameObject priStation = Instantiate((GameObject)Resources.Load("Prefabs/Blocks/ProcessBlock_"+processId,typeof(GameObject)) , 
+        GameObject newStation = Instantiate((GameObject)Resources.Load("Prefabs/Blocks/ProcessBlock_"+processId,typeof(GameObject)) , 
             new Vector2(station.position.x, station.position.y - posOffset), Quaternion.identity);
-        priStation.transform.parent = station.parent;
-        ProcessBlock script = priStation.GetComponent<ProcessBlock>();
+        newStation.transform.parent = station.parent;
+        ProcessBlock script = newStation.GetComponent<ProcessBlock>();
         script.Init(factoryId , lineId , processId, LinePathObjs, transform);
         script.IsUpdateShow = isUpgradeShow;
         script.SetSortingOrder(sortOrderIndex);
-        station = priStation.transform;
+        station = newStation.transform;
 
         for (int i = 0; i < bottomObjs.Count; i++)
         {

@@ -77,7 +77,7 @@ public class SkeletonGraphicController : MonoBehaviour
 	/// </summary>
 	public void Play(string state, bool isLoop = false, int trackIndex = 0)
 	{
-		if (!(aniState == state))
+		if (aniState != state)
 		{
 			aniState = state;
 			SetAnimation(state, isLoop);

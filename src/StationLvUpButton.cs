@@ -22,7 +22,7 @@ public class StationLvUpButton : MonoBehaviour
     /// lv and maxLv both start at 0, so the button counts as max level and ignores clicks until
     /// SetLv is called.
     /// </summary>
-    int lv = 0, maxLv = 0, cost = new int();
+    int lv = 0, maxLv = 0, cost = 0;
     Func<int> _onGetMoney;
 
     public GameObject floatTipPrefab;

@@ -236,8 +236,7 @@ public class TaskPanel : BaseUI, IPointerClickHandler
     {
         isShowDialogEnd = true;
         DialogBorder.gameObject.SetActive(true);
-        string desc = Singleton<MainTaskTable>.Instance.GetTbStr(taskId.ToString(), "dialog");
-        dialogText.text = desc;
+        dialogText.text = Singleton<MainTaskTable>.Instance.GetTbStr(taskId.ToString(), "dialog");
         StartCoroutine(ShowDialogTimer());
     }
 

@@ -82,13 +82,13 @@ public class TestTukEat : MonoBehaviour
 
     public void ContinueEat()
     {
-        StartCoroutine(ContimueEatIE());
+        StartCoroutine(ContinueEatIE());
     }
 
     /// <summary>
     /// Waits one second, then hides the bubble and clears both animator bools.
     /// </summary>
-    IEnumerator ContimueEatIE()
+    IEnumerator ContinueEatIE()
     {
         yield return new WaitForSeconds(1f);
         dialog.gameObject.SetActive(false);

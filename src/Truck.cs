@@ -145,7 +145,7 @@ public class Truck : MonoBehaviour
     void LoadMoney()
     {
         this.coins.gameObject.SetActive(true);
-        this.curEarnMoney = CalsMoney(this.money);
+        this.curEarnMoney = CalcMoney(this.money);
         priceText.text = this.curEarnMoney.ToString();
         HideBoxes();
         GoBack();
@@ -216,7 +216,7 @@ public class Truck : MonoBehaviour
         });
     }
 
-    int CalsMoney(int money)
+    int CalcMoney(int money)
     {
 
         int factoryId = transform.parent.GetComponent<TransStationObj>().GetFactoryId();

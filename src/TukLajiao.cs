@@ -60,7 +60,7 @@ public class TukLajiao : MonoBehaviour
         return new Vector2(randomX, randomY);
     }
 
-    void Sen(Transform tr)
+    void FlyCoinToUI(Transform tr)
     {
         Canvas root = targetPos.root.GetComponent<Canvas>();
         // Reuses or creates a CoinParent under the root canvas; as the last sibling it draws above
@@ -76,16 +76,15 @@ public class TukLajiao : MonoBehaviour
         }
         coinTr.localScale = Vector3.one;
         RectTransform canvasTr = coinTr.gameObject.GetComponent<RectTransform>();
-        var pos1 = tr.position;
         Debug.Log(tr.position);
-        Vector2 imageUILocalPos = WorldToGUIPosition(canvasTr, Camera.main, pos1);
+        Vector2 imageUILocalPos = WorldToGUIPosition(canvasTr, Camera.main, tr.position);
         coinTr.transform.GetComponent<RectTransform>().anchoredPosition = Vector3.zero;
-        GameObject go1 = Instantiate(Coin, Vector3.zero, Quaternion.identity, coinTr.transform);
-        go1.transform.localPosition = imageUILocalPos;
-        go1.transform.localScale = Vector3.one * 0.5f;
+        GameObject uiCoin = Instantiate(Coin, Vector3.zero, Quaternion.identity, coinTr.transform);
+        uiCoin.transform.localPosition = imageUILocalPos;
+        uiCoin.transform.localScale = Vector3.one * 0.5f;
         float internalTime = Random.Range(0.5f, 0.7f);
-        go1.transform.DOScale(1, internalTime);
-        go1.GetComponent<UICurrencyCollect>().InitAnimation(targetPos);
+        uiCoin.transform.DOScale(1, internalTime);
+        uiCoin.GetComponent<UICurrencyCollect>().InitAnimation(targetPos);
     }
 
 
@@ -96,7 +95,7 @@ public class TukLajiao : MonoBehaviour
     {
         foreach(var t in coinList)
         {
-            Sen(t);
+            FlyCoinToUI(t);
             Destroy(t.gameObject);
         }
         coinList.Clear();

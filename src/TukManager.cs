@@ -33,8 +33,8 @@ public class TukManager : MonoBehaviour
     private int factoryId;
     private int lineId;
 
-    private int skillTime = 25;
-    public int skillCDTime = 300;
+    private int skillTime = GlobalConfig.LeaderSkillDurationTime;
+    public int skillCDTime = GlobalConfig.LeaderSkillCD;
     private bool isCD = false;
     private float countDownTime = 0;
     
@@ -42,7 +42,7 @@ public class TukManager : MonoBehaviour
     {
         // Overrides whatever value the inspector set, so the cooldown is always 300 seconds at
         // start.
-        skillCDTime = 300;
+        skillCDTime = GlobalConfig.LeaderSkillCD;
         countDownText.gameObject.SetActive(false);
         SkillButton.onClick.AddListener(OnUseSkill);
         unlockButton.onClick.AddListener(OnShowUnlockInfo);
@@ -137,7 +137,7 @@ public class TukManager : MonoBehaviour
             case ManagerType.Pack:
                 return IsPackManagerUnlock();
             case ManagerType.Process:
-                return IsProgressManagerUnlock();
+                return IsProcessManagerUnlock();
             case ManagerType.Trans:
                 return IsTransManagerUnlock();
         }
@@ -152,7 +152,7 @@ public class TukManager : MonoBehaviour
 
         // Must match the threshold of 8 in the three unlock checks below, or the tip will show the
         // wrong level.
-        var lvRequired = 8;
+        var lvRequired = GlobalConfig.UnlockMasterNeedStationLv;
 
         switch (managerType)
         {
@@ -170,20 +170,20 @@ public class TukManager : MonoBehaviour
     private bool IsPackManagerUnlock()
     {
         var boxStationLv = FactoryModel.Instance.GetBoxStationLv(factoryId, lineId);
-        return boxStationLv >= 8;
+        return boxStationLv >= GlobalConfig.UnlockMasterNeedStationLv;
     }
     
-    private bool IsProgressManagerUnlock()
+    private bool IsProcessManagerUnlock()
     {
         // Uses the highest level among the line's process stations, unlike the other two checks.
         var processStationLv = FactoryModel.Instance.GetProcessStationMaxLv(factoryId, lineId);
-        return processStationLv >= 8;
+        return processStationLv >= GlobalConfig.UnlockMasterNeedStationLv;
     }
 
     private bool IsTransManagerUnlock()
     {
         var transStationLv = FactoryModel.Instance.GetTransStationLv(factoryId, lineId);
-        return transStationLv >= 8;
+        return transStationLv >= GlobalConfig.UnlockMasterNeedStationLv;
     }
 
     void OnHandleGlobalSkillStop()
@@ -260,8 +260,7 @@ public class TukManager : MonoBehaviour
         {
             countDownTime -= Time.deltaTime;
             // Convert.ToInt32 rounds to nearest, so 24.6 seconds shows as 25s.
-            int t = Convert.ToInt32(countDownTime);
-            countDownText.text = t + "s";
+            countDownText.text = Convert.ToInt32(countDownTime) + "s";
         }
     }
     

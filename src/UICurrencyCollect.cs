@@ -73,7 +73,7 @@ public class UICurrencyCollect : MonoBehaviour
 	/// Same flight, but the end point is a fixed position; z is 0 because the Vector2 converts with
 	/// z = 0.
 	/// </summary>
-	public void InitAnimation(Vector2 _endPos)
+	public void InitAnimation(Vector2 endPos)
 	{
 		_startPos1 = base.transform.position;
 		base.transform.SetAsLastSibling();
@@ -81,7 +81,7 @@ public class UICurrencyCollect : MonoBehaviour
 		float x = UnityEngine.Random.Range(-200, 250) / 100;
 		float y = UnityEngine.Random.Range(50, 250) / 100;
 		_v_middle[0] = _startPos1 + new Vector3(x, y, 0f);
-		_v_end[0] = _endPos;
+		_v_end[0] = endPos;
 		Sequence sequence = DOTween.Sequence();
 		sequence.Append(base.transform.DOPath(_v_middle, t1, PathType.CatmullRom, PathMode.Full3D).SetEase(Ease.Linear));
 		sequence.AppendInterval(0.1f);

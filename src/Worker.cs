@@ -70,7 +70,7 @@ public class Worker: MonoBehaviour
         
         // The skill multiplier is read every frame, so the boost takes effect immediately; 1 means
         // no boost.
-        float speed = GetWorkerMoveSpeed()*SkillManager.Instance.TransWorkerSpeed;
+        float moveSpeed = GetWorkerMoveSpeed()*SkillManager.Instance.TransWorkerSpeed;
         
         if (_skeletonAnimationController != null)
         {
@@ -96,7 +96,7 @@ public class Worker: MonoBehaviour
                 
                 _skeletonAnimationController.Play("back_run",true);
                 Vector2 targetPos=box.gameObject.GetComponent<PackStatingStorage>().WorkerPos.position;
-                transform.position = Vector2.MoveTowards(transform.position,targetPos, speed * Time.deltaTime);
+                transform.position = Vector2.MoveTowards(transform.position,targetPos, moveSpeed * Time.deltaTime);
                 // Within 0.5 units counts as arrived; TakeBox changes the state so this fires
                 // once.
                 if (Vector2.Distance(transform.position,targetPos)<0.5f)
@@ -109,7 +109,7 @@ public class Worker: MonoBehaviour
                 
                 _skeletonAnimationController.Play("front_run",true);
                 Vector2 targetPos = targetTruckList.trail.position;
-                transform.position =Vector2.MoveTowards(transform.position,targetPos, speed * Time.deltaTime);
+                transform.position =Vector2.MoveTowards(transform.position,targetPos, moveSpeed * Time.deltaTime);
                 // Arrival switches to loadingBox, so the run toward the truck stops while "puton"
                 // plays.
                 if (Vector2.Distance(transform.position,targetPos)<0.5f)
@@ -121,7 +121,7 @@ public class Worker: MonoBehaviour
             if (workerState==WorkerState.idle)
             {
                 
-                transform.position = Vector2.MoveTowards(transform.position,idlePos.position, speed * Time.deltaTime);
+                transform.position = Vector2.MoveTowards(transform.position,idlePos.position, moveSpeed * Time.deltaTime);
                 if (Vector2.Distance(transform.position,idlePos.position)<0.5f)
                 {
                     _skeletonAnimationController.Play("back_idle",true);
@@ -139,8 +139,8 @@ public class Worker: MonoBehaviour
         BoxStation boxStationParent = transform.parent.transform.parent.GetComponent<BoxStation>();
             int factoryId = boxStationParent.FactoryId;
             int lineId = boxStationParent.LineId;
-            int All = FactoryModel.Instance.GetTransStationMoney(factoryId, lineId);
-            if (All> 0)
+            int storedMoney = FactoryModel.Instance.GetTransStationMoney(factoryId, lineId);
+            if (storedMoney> 0)
             {
                 workerState = WorkerState.taking;
             } 
@@ -186,7 +186,7 @@ public class Worker: MonoBehaviour
     void OnFinishTakeToRun()
     {
         var transStationLv=FactoryModel.Instance.GetTransStationLv(GetFactoryId(),GetLineId());
-        int capecity = TransStationLvTable.Instance.GetTbInt(transStationLv.ToString(), "carryMoney");
+        int capacity = TransStationLvTable.Instance.GetTbInt(transStationLv.ToString(), "carryMoney");
         var total = GetTotalPrice();
         // A take that finds nothing carries nothing.
         carryMoney = 0;
@@ -194,7 +194,7 @@ public class Worker: MonoBehaviour
         {
             // Takes at most the level capacity; e.g. 500 stored with capacity 200 carries 200 and
             // leaves 300.
-            carryMoney = Math.Min(total, capecity);
+            carryMoney = Math.Min(total, capacity);
             //扣钱
             FactoryModel.Instance.TransFromTransStation(GetFactoryId(), GetLineId(),carryMoney);
             // Re-read after the deduction so the label shows the remaining amount.
