@@ -61,10 +61,10 @@ namespace FenvaDex.Union {
             androidJavaObject.Set("context", LGAndroidCoreObjectFactory.GetActivity());
             androidJavaObject.Set("codeID", baseConfigAdDto.codeId);
             // The constructor arguments are width, then height.
-            var obj = new AndroidJavaObject(
+            var expectedImageSize = new AndroidJavaObject(
                 "com.ss.union.game.sdk.ad.ad_mediation.dto.LGMediationAdBaseConfigAdDTO$ExpectedImageSize",
                 baseConfigAdDto.expectedImageSize.Width, baseConfigAdDto.expectedImageSize.Height);
-            androidJavaObject.Set("expectedImageSize", obj);
+            androidJavaObject.Set("expectedImageSize", expectedImageSize);
             androidJavaObject.Set("supDeepLink", baseConfigAdDto.supDeepLink);
             androidJavaObject.Set("requestAdCount", baseConfigAdDto.requestAdCount);
             androidJavaObject.Set("videoPlayOrientation", baseConfigAdDto.videoPlayOrientation);

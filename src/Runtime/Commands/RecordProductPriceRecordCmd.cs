@@ -4,17 +4,17 @@ using Runtime.Modules;
 namespace Runtime.Commands
 {
     /// <summary>
-    /// Expects data in the order [boardRecordId, carId, productId, number].
+    /// Expects data in the order [factoryId, lineId, productId, price].
     /// </summary>
     public class RecordProductPriceRecordCmd : ICommand<List<int>>
     {
         public bool Do(List<int> data)
         {
-            int boardRecordId = data[0];
-            int carId = data[1];
+            int factoryId = data[0];
+            int lineId = data[1];
             int productId = data[2];
-            int number = data[3];
-            RecordModel.Instance.RecordProductPriceRecord(boardRecordId, carId, productId, number);
+            int price = data[3];
+            RecordModel.Instance.RecordProductPriceRecord(factoryId, lineId, productId, price);
 
             return true;
         }

@@ -13,7 +13,7 @@ namespace Runtime.Commands
             // 让日记录归零
             DailyRecordModel.Instance.ClearCarRunTimes();
             // 更新次数
-            DailyRecordModel.Instance.AddNeedCarRunTimes(30);
+            DailyRecordModel.Instance.AddNeedCarRunTimes(GlobalConfig.FeverCarAdd);
             // 对任务系统累加
             TaskRecordModel.Instance.AddFeverNumber(1);
 

@@ -40,7 +40,7 @@ namespace Runtime.Modules {
             }
 
             // The gold reward cooldown is 180 seconds and the box cooldown is 360.
-            return _GetCdResidueSecond(data.AdGoldCD, 180);
+            return _GetCdResidueSecond(data.AdGoldCD, GlobalConfig.AdGoldCD);
         }
         
         public int GetAdBoxCdResidueSecond()
@@ -50,7 +50,7 @@ namespace Runtime.Modules {
                 return 0;
             }
 
-            return _GetCdResidueSecond(data.AdBoxCD, 360);
+            return _GetCdResidueSecond(data.AdBoxCD, GlobalConfig.AdBoxCD);
         }
 
         /// <summary>

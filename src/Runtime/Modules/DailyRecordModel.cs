@@ -7,7 +7,7 @@ namespace Runtime.Modules {
 		// 小车运行次数
 		public int CarRunTimes;
 		// 需要运行的次数
-		public int NeedCarRunTimes = 15;
+		public int NeedCarRunTimes = GlobalConfig.FeverInitCarNum;
 		public DailyRecordDataEx()
 		{
 		}
@@ -44,11 +44,11 @@ namespace Runtime.Modules {
         private void _ResetRecordOnNextDay()
         {
 	        //是否需要重置收益统计数据
-	        bool isResetRecords = CheckDailyRecordValid(data.RecordDate);
+	        bool isToday = CheckDailyRecordValid(data.RecordDate);
 
 	        // CheckDailyRecordValid returns true for the same day, so a reset happens only when
 	        // the date differs, including the initial empty date.
-	        if (!isResetRecords)
+	        if (!isToday)
 	        {
 		        UnityEngine.Debug.Log("需要重置");
 		        //重置统计数据

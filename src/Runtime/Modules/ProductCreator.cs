@@ -10,12 +10,12 @@ namespace Runtime.Modules
     {
         public TestProduct CreateProduct(int productId)
         {
-            GameObject obj = (GameObject)Resources.Load("Prefabs/TestProduct", typeof(GameObject));
+            GameObject prefab = (GameObject)Resources.Load("Prefabs/TestProduct", typeof(GameObject));
             string path = Singleton<ProductTable>.Instance.GetTbStr(productId.ToString(), "filename");
 
             // A missing texture leaves pic null, and Sprite.Create then throws.
             Texture2D pic = (Texture2D)Resources.Load("Texture/Product/" + path);
-            var go = Instantiate(obj);
+            var go = Instantiate(prefab);
             SpriteRenderer spriteRenderer = go.AddComponent<SpriteRenderer>();
             spriteRenderer.sortingLayerName = "Product";
             // The pivot is set to the sprite's center.

@@ -135,10 +135,10 @@ namespace Runtime.Modules
         /// <summary>
         /// 增加大师技能使用次数
         /// </summary>
-        /// <param name="i"></param>
-        public void AddMasterSkillUseCount(int i)
+        /// <param name="count"></param>
+        public void AddMasterSkillUseCount(int count)
         {
-            data.masterSkillUseCount += i;
+            data.masterSkillUseCount += count;
             Save();
         }
     }

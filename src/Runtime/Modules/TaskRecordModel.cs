@@ -33,9 +33,9 @@ namespace Runtime.Modules
 
         private void OnTaskBegin(int taskId)
         {
-            string task = MainTaskTable.Instance.GetTbStr(taskId.ToString(), "taskType");
+            string taskType = MainTaskTable.Instance.GetTbStr(taskId.ToString(), "taskType");
             // Task types without a case keep their counters, or read records kept elsewhere.
-            switch (Singleton<TaskModel>.Instance.TaskTypeMap[task])
+            switch (Singleton<TaskModel>.Instance.TaskTypeMap[taskType])
             {
                 case TaskType.StationLvUp:
                     // 初始化机械臂升级任务

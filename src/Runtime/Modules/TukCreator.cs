@@ -11,10 +11,10 @@ namespace Runtime.Modules
         /// </summary>
         public Tuk CreateTuk(string tukName, Vector2 pos, bool noPos1 = false)
         {
-            GameObject obj = Instantiate((GameObject)Resources.Load("Prefabs/" + tukName, typeof(GameObject)),
-                (Vector3)pos,
+            GameObject tukObject = Instantiate((GameObject)Resources.Load("Prefabs/" + tukName, typeof(GameObject)),
+                pos,
                 Quaternion.identity);
-            var tuk = obj.GetComponent<Tuk>();
+            var tuk = tukObject.GetComponent<Tuk>();
             // Init runs right after spawning, before any caller can use the Tuk.
             tuk.Init(tukName, noPos1);
             return tuk;

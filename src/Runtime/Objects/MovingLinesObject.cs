@@ -71,11 +71,11 @@ namespace Runtime.Objects
         /// <summary>
         /// 创建线路动态效果
         /// </summary>
-        private void _ShowLine(MovingLinePathInfo showLinePathStruct)
+        private void _ShowLine(MovingLinePathInfo info)
         {
-            Vector2 startPos = showLinePathStruct.startPos;
-            Vector2 endPos = showLinePathStruct.endPos;
-            bool isHorizontal = showLinePathStruct.isHorizontal;
+            Vector2 startPos = info.startPos;
+            Vector2 endPos = info.endPos;
+            bool isHorizontal = info.isHorizontal;
             
             // Example: distance 1.2 with step 0.5 places segments at offsets 0, 0.5 and 1.0,
             // leaves dis at -0.3, and stores 0.3.
@@ -84,43 +84,43 @@ namespace Runtime.Objects
             if (!isHorizontal)  // 垂直方向（直接按y轴步进
             {
                 // The vertical branch always steps downward, so the start must be above the end.
-                var j = startPos.y;
+                var y = startPos.y;
                 while (dis > 0)
                 {
-                    var line = CreateLine(startPos.x, j, false);
+                    var line = CreateLine(startPos.x, y, false);
                     result.Add(line);
-                    j -= step;
+                    y -= step;
                     dis -= step;
                 }
                 // The stored overshoot is how far past the end a segment travels before jumping
                 // back to the start.
-                showLinePathStruct.dis = Mathf.Abs(dis);
+                info.dis = Mathf.Abs(dis);
             }
             else    // 水平方向（x轴步进
             {
-                var j = startPos.x;
+                var x = startPos.x;
                 while (dis > 0)
                 {
-                    var line = CreateLine(j, startPos.y, true);
+                    var line = CreateLine(x, startPos.y, true);
                     result.Add(line);
 
                     if (startPos.x > endPos.x)  // 起点在右边，终点在左边
                     {
-                        j -= step; // 向左步进
+                        x -= step; // 向左步进
                     }
                     else // 起点左边，步进方向向右
                     {
-                        j += step;
+                        x += step;
                     }
 
                     dis -= step;
                 }
-                showLinePathStruct.dis = Mathf.Abs(dis);
+                info.dis = Mathf.Abs(dis);
 
             }
             
             // Dictionary.Add throws if this same info object is already a key.
-            moveLinesDic.Add(showLinePathStruct, result);
+            moveLinesDic.Add(info, result);
 
         }
 

@@ -21,10 +21,10 @@ public class Product: MonoBehaviour
         ShowProduct(productId);
     }
     
-    void ShowProduct(int i)
+    void ShowProduct(int id)
     {
         // 显示产品表里该产品的图片
-        string path = Singleton<ProductTable>.Instance.GetTbStr(i.ToString(), "filename");
+        string path = Singleton<ProductTable>.Instance.GetTbStr(id.ToString(), "filename");
         Texture2D pic = (Texture2D)Resources.Load("Texture/Product/" + path);
         GetComponent<SpriteRenderer>().sprite = Sprite.Create(pic, new Rect(0, 0, pic.width, pic.height), new Vector2(0.5f, 0.5f));
     }

@@ -142,8 +142,7 @@ namespace Runtime.SDK
             // The field is null if ReleaseAdObject ran between the load request and this callback.
             if (_lgAbsRewardVideoAd == null)
             {
-                string str = "RegisterRewardVideoAdInteractionListener Error : _lgAbsRewardVideoAd is null";
-                PrintD(str);
+                PrintD("RegisterRewardVideoAdInteractionListener Error : _lgAbsRewardVideoAd is null");
                 return;
             }
 
@@ -213,8 +212,8 @@ namespace Runtime.SDK
         /// <param name="rewardName"></param>
         private void OnRewardVerify(bool rewardVerify, float rewardAmount, string rewardName)
         {
-            string str = SDKManager.Instance.InitSucessInfo.UserUniqueID + ":" + rewardName + "--" + rewardVerify.ToString() + "--Amount = " + rewardAmount;
-            PrintD(str);
+            string logMsg = SDKManager.Instance.InitSucessInfo.UserUniqueID + ":" + rewardName + "--" + rewardVerify.ToString() + "--Amount = " + rewardAmount;
+            PrintD(logMsg);
             // A verified reward uses the stored _adParams values. The name and amount passed in by
             // the SDK are only logged.
             if (rewardVerify)

@@ -19,18 +19,18 @@ namespace Runtime.Modules.Task
     public struct ProductPriceRecordProgress : IGetTaskProgress
     {
         /// <summary>
-        /// param is "boardRecordId;carId;productId", the same order as RecordProductPriceRecordCmd.
+        /// param is "factoryId;lineId;productId", the same order as RecordProductPriceRecordCmd.
         /// </summary>
         public TaskProgress GetProgress(string param, int value)
         {
             string[] strings = param.Split(';');
             
-            int boadRecordId = System.Convert.ToInt32(strings[0]);
-            int carId = System.Convert.ToInt32(strings[1]);
+            int factoryId = System.Convert.ToInt32(strings[0]);
+            int lineId = System.Convert.ToInt32(strings[1]);
             int productId = System.Convert.ToInt32(strings[2]);
             
             // Completes once the recorded price reaches value.
-            int nowNumber = RecordModel.Instance.GetProductPriceRecord(boadRecordId, carId, productId);
+            int nowNumber = RecordModel.Instance.GetProductPriceRecord(factoryId, lineId, productId);
             return TaskInterface.Instance.CreateTaskProgress(nowNumber >= value,
                 nowNumber, value);
         }

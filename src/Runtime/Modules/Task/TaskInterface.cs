@@ -67,17 +67,17 @@ namespace Runtime.Modules.Task
         }
         
         //创建一个任务进度的方法
-        public TaskProgress CreateTaskProgress(bool canFinish, int value1, int value2)
+        public TaskProgress CreateTaskProgress(bool canFinish, int current, int target)
         {
             TaskProgress taskProgress = new TaskProgress();
             // Shown as "[current/target]", for example "[3/5]".
-            string progressString = string.Format("[{0}/{1}]", value1, value2);
+            string progressString = string.Format("[{0}/{1}]", current, target);
             taskProgress.canFinished = canFinish;
             taskProgress.progressString = progressString;
             // value holds the target and value1 holds the current amount, the reverse of the
             // argument order.
-            taskProgress.value = value2;
-            taskProgress.value1 = value1;
+            taskProgress.value = target;
+            taskProgress.value1 = current;
             return taskProgress;
         }
 

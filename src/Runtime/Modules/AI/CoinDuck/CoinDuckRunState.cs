@@ -68,11 +68,11 @@ namespace Runtime.Modules.AI.CoinDuck
         private void Flip()
         {
             //翻转
-            int f = 1;
+            int scaleX = 1;
             // The scale is -1 when the target lies to the right, so the rig faces left by default.
             if (_stateMachine.transform.position.x < nextPos.x)
-                f = -1;
-            _skeletonAnimationController.transform.localScale = new Vector3(f, 1, 1);
+                scaleX = -1;
+            _skeletonAnimationController.transform.localScale = new Vector3(scaleX, 1, 1);
         }
 
         private void GetNextPos()

@@ -10,14 +10,14 @@ namespace FenvaDex.Union.Core.Scripts.Dummy.CoreInit
         public override void Init(Action<LGInitSuccessInfo> successCallBack, Action<int, string> failCallBack)
         {
             // Only DeviceID is filled; the other fields stay at their defaults.
-            var obj = new LGInitSuccessInfo
+            var successInfo = new LGInitSuccessInfo
             {
                 DeviceID = "Editor 模拟测试,以真机为准"
             };
 
             if (successCallBack != null)
             {
-                successCallBack(obj);
+                successCallBack(successInfo);
             }
         }
     }
