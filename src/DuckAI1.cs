@@ -97,12 +97,12 @@ public class DuckAI1 : MonoBehaviour
     {
         // With 3 HP and 1 damage per click, the duck dies on the third click. The bar then reads
         // 2/3, 1/3 and 0.
-        DuckHp = 3;
+        DuckHp = GlobalConfig.DuckAIHp;
         DuckCurHp = DuckHp;
         
-        ClickAttak = 1;
+        ClickAttak = GlobalConfig.DuckAIAttack;
 
-        RewardGold = 7;
+        RewardGold = GlobalConfig.DuckGold;
         
         RefreshHpBar();
     }

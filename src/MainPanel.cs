@@ -94,7 +94,7 @@ public class MainPanel : BaseUI
     private bool CanUnlockSkill()
     {
         // The skill button stays hidden until the master skill has been used at least twice.
-        return Singleton<RecordModel>.Instance.MasterSkillUseCount >= 2;
+        return Singleton<RecordModel>.Instance.MasterSkillUseCount >= GlobalConfig.FeverUnlockRequireLeaderSkillNumb;
     }
 
     private void OnAddCarTimes()
@@ -185,7 +185,7 @@ public class MainPanel : BaseUI
             countDownText.gameObject.SetActive(true);
             // Shown countdown starts at 20 s, but the real end comes from the bar: at 0.05 per
             // second a full bar takes 20 s to drain.
-            countDownTime = 20;
+            countDownTime = GlobalConfig.FeverDurationTime;
             StartSkill = true;
         });
     }

@@ -75,7 +75,7 @@ public class PackStation2 : MonoBehaviour
         if (Singleton<SkillManager>.Instance.IsInPackSkill)
         {
             // The pack skill adds 20% after the table based price, e.g. 100 becomes 120.
-            Price = Convert.ToInt32(Price * 1.2f);
+            Price = Convert.ToInt32(Price * GlobalConfig.LeaderValueMultiPara);
         }
         newObj.GetComponent<BoxObj>().Price = Price;
         newObj.GetComponent<BoxObj>().SetTargetPos(targetPos);

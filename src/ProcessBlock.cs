@@ -205,7 +205,7 @@ public class ProcessBlock : Block
         if (Singleton<SkillManager>.Instance.IsInProcessSkill)
         {
             float price = priceInfo.price;
-            price *= 1.2f;
+            price *= GlobalConfig.LeaderValueMultiPara;
             priceInfo.price = Convert.ToInt32(price);
         }
         return priceInfo;
@@ -235,7 +235,7 @@ public class ProcessBlock : Block
     void OnUpdateHandleBoredTime()
     {
         boredTime += Time.deltaTime;
-        if (boredTime > 5)
+        if (boredTime > GlobalConfig.BoringTime)
         {
             PlayBoredOnce();
             ResetBoredTime();
@@ -272,7 +272,7 @@ public class ProcessBlock : Block
             PlayLazy();
         }
         // Bored and lazy timers pause during global or process skills.
-        if (!Singleton<SkillManager>.Instance.IsInGlobakSkill && !Singleton<SkillManager>.Instance.IsInProcessSkill)
+        if (!Singleton<SkillManager>.Instance.IsInGlobalSkill && !Singleton<SkillManager>.Instance.IsInProcessSkill)
         {
             OnUpdateHandleBoredTime();
             OnUpdateHandleLazyTime();
@@ -387,7 +387,7 @@ public class ProcessBlock : Block
     /// </summary>
     void OnCreateProductFinish(GlobalConfig.PriceInfo priceInfo)
     {
-        if (Singleton<SkillManager>.Instance.IsInGlobakSkill || Singleton<SkillManager>.Instance.IsInProcessSkill)
+        if (Singleton<SkillManager>.Instance.IsInGlobalSkill || Singleton<SkillManager>.Instance.IsInProcessSkill)
         {
             return;
         }
@@ -396,7 +396,7 @@ public class ProcessBlock : Block
             // A price multiplier shows Happy, which does not block the later Hot or Tired check.
             OnPlayHappyOnce();
         }
-        if (IsProbabilityValid(200))
+        if (IsProbabilityValid(GlobalConfig.LazyChance))
         {
             if (lazyStage == 0)
             {
@@ -413,7 +413,7 @@ public class ProcessBlock : Block
                 //懒惰
                 lazyStage = 3;
                 // Random.Range with ints excludes the upper value, so 60 to 1199 seconds.
-                lazyMaxTime = UnityEngine.Random.Range(60, 1200);//1-20分钟后清除  
+                lazyMaxTime = UnityEngine.Random.Range(GlobalConfig.LazyTimeMin, GlobalConfig.LazyTimeMax);//1-20分钟后清除  
                 PlayLazy();
             }
         }

@@ -72,7 +72,7 @@ public class SkillManager : Singleton<SkillManager>
     /// <summary>
     /// 是否正在使用全局技能
     /// </summary>
-    public bool IsInGlobakSkill => _isInGlobalSkill ;
+    public bool IsInGlobalSkill => _isInGlobalSkill ;
 
     private bool _isInPackSkill;
     private bool _isInTransSkill;
@@ -92,7 +92,7 @@ public class SkillManager : Singleton<SkillManager>
     {
         _isInPackSkill = false;
         // The global skill's doubling stays while it runs.
-        ProductMoveSpeed = _isInGlobalSkill ? 2f : 1f;
+        ProductMoveSpeed = _isInGlobalSkill ? GlobalConfig.FeverSpeedMultiPara : 1f;
     }
     
     private void OnStartGlobalSkill()
@@ -100,10 +100,10 @@ public class SkillManager : Singleton<SkillManager>
         _isInGlobalSkill = true;
         // Doubles the current values, so it stacks with a running station skill: ProductMoveSpeed
         // 2 becomes 4.
-        ProductMoveSpeed = 2f * ProductMoveSpeed;
-        ProcessSpeed = 2f * ProcessSpeed;
-        TransSpeed = 2f * TransSpeed;
-        TransWorkerSpeed = 2f * TransWorkerSpeed;
+        ProductMoveSpeed = GlobalConfig.FeverSpeedMultiPara * ProductMoveSpeed;
+        ProcessSpeed = GlobalConfig.FeverSpeedMultiPara * ProcessSpeed;
+        TransSpeed = GlobalConfig.FeverSpeedMultiPara * TransSpeed;
+        TransWorkerSpeed = GlobalConfig.FeverSpeedMultiPara * TransWorkerSpeed;
         Singleton<MsgCenter>.Instance.Send(MsgType.FactoryGlobalSkillStart);
     }
 
@@ -128,8 +128,8 @@ public class SkillManager : Singleton<SkillManager>
     private void OnStopTransSkill()
     {
         _isInTransSkill = false;
-        TransSpeed = _isInGlobalSkill ? 2f : 1f;
-        TransWorkerSpeed = _isInGlobalSkill ? 2f : 1f;
+        TransSpeed = _isInGlobalSkill ? GlobalConfig.FeverSpeedMultiPara : 1f;
+        TransWorkerSpeed = _isInGlobalSkill ? GlobalConfig.FeverSpeedMultiPara : 1f;
     }
     
     private void OnStartProcessSkill()
@@ -142,7 +142,7 @@ public class SkillManager : Singleton<SkillManager>
     private void OnStopProcessSkill()
     {
         _isInProcessSkill = false;
-        ProcessSpeed = _isInGlobalSkill ? 2f : 1f;
+        ProcessSpeed = _isInGlobalSkill ? GlobalConfig.FeverSpeedMultiPara : 1f;
     }
     #endregion
    

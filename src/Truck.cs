@@ -239,7 +239,7 @@ public class Truck : MonoBehaviour
         float result = (money + rise) * (1 + multiple);
         if (Singleton<SkillManager>.Instance.IsInTransSkill)
         {
-            result = result * 1.2f;
+            result = result * GlobalConfig.LeaderValueMultiPara;
         }
         // Convert.ToInt32 rounds to nearest, with ties going to even.
         return Convert.ToInt32(result);

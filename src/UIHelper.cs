@@ -17,13 +17,13 @@ public class UIHelper : MonoSingleton<UIHelper>
 	/// </summary>
 	public bool CheckMoneyLackAdCondition(int factoryId, int lineId)
 	{
-		if (Singleton<TaskModel>.Instance.GetCurTaskId() <= 1003)
+		if (Singleton<TaskModel>.Instance.GetCurTaskId() <= GlobalConfig.AdGoldUnlockMainTaskId)
 		{
 			return false;
 		}
 		int minStationUpgradeCost = Singleton<FactoryModel>.Instance.GetMinStationUpgradeCost(factoryId, lineId);
-		int num = Singleton<UserModel>.Instance.GetMoney();
-		if (num >= minStationUpgradeCost)
+		int money = Singleton<UserModel>.Instance.GetMoney();
+		if (money >= minStationUpgradeCost)
 		{
 			return false;
 		}
@@ -47,10 +47,9 @@ public class UIHelper : MonoSingleton<UIHelper>
 		CountDownTime = Singleton<CDModel>.Instance.GetAdGoldCdResidueSecond();
 		if (CountDownTime <= 0)
 		{
-			int curTimeEarnGold = CurTimeEarnGold;
 			// Example: CurTimeEarnGold 200 gives 1000 + 3000 = 4000 gold offered.
-			int num = 1000 + Convert.ToInt32(curTimeEarnGold * 15);
-			MonoSingleton<UIManager>.Instance.ShowUI<int>("GoldLackAdPanel", num);
+			int rewardGold = GlobalConfig.AdGoldBase + CurTimeEarnGold * GlobalConfig.AdGoldMulti;
+			MonoSingleton<UIManager>.Instance.ShowUI<int>("GoldLackAdPanel", rewardGold);
 			RecordCD();
 		}
 		else

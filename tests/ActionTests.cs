@@ -226,7 +226,7 @@ public class ActionTests
         Assert.Equal(45, DailyRecordModel.Instance.GetNeedCarRunTimes());
         EngineHost.Run(20.1f);
 
-        Assert.False(skills.IsInGlobakSkill);
+        Assert.False(skills.IsInGlobalSkill);
         // the fever's end leaves the master button hidden while its cooldown runs
         Assert.Null(Host.Find("Line1001/BoxStation/TransStation/TransManager/SkillButton"));
         Assert.Equal(1f, skills.ProductMoveSpeed);

@@ -9,7 +9,7 @@ namespace Runtime.Modules
     public class TaskData: IModelData
     {
         // 仅支持线性任务
-        public int taskId = 1001;
+        public int taskId = GlobalConfig.InitTaskId;
         public TaskState taskState;
     }
     public class TaskModel: BaseModel<TaskModel, TaskData>

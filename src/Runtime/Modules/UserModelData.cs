@@ -3,6 +3,6 @@ namespace Runtime.Modules
     public class UserModelData : IModelData
     {
         //货币的数量
-        public int money = 1000;
+        public int money = GlobalConfig.InitGold;
     }
 }
