@@ -29,7 +29,7 @@ public class AudioManager : MonoBehaviour
     /// <summary>
     /// Same first-read default as IsSoundOn, stored under "Music".
     /// </summary>
-    public bool IsMisucOn
+    public bool IsMusicOn
     {
         get
         {
@@ -100,7 +100,7 @@ public class AudioManager : MonoBehaviour
         PlaySound("Audio/Sound/jianzao_appear");
     }
 
-    public void PlayCoinLakeSound()
+    public void PlayCoinLackSound()
     {
         PlaySound("Audio/Sound/CoinLake");
     }
@@ -140,6 +140,6 @@ public class AudioManager : MonoBehaviour
         // Read before the mute is applied so SetMusicOn can later restore the configured volume.
         musicPlayerDefaultVolume = MusicPlayer.volume;
         MusicPlayer.Play();
-        MusicPlayer.volume = IsMisucOn? musicPlayerDefaultVolume:0;
+        MusicPlayer.volume = IsMusicOn? musicPlayerDefaultVolume:0;
     }
 }

@@ -25,7 +25,7 @@ public class CoinShake : MonoBehaviour
 		// Snapping back first keeps overlapping shakes from drifting away from the rest position.
 		base.gameObject.transform.position = defaultPos;
 		StartCoroutine(GoShake());
-		AudioManager.Instance.PlayCoinLakeSound();
+		AudioManager.Instance.PlayCoinLackSound();
 	}
 
 	public IEnumerator GoShake()

@@ -52,9 +52,9 @@ public class DuckSpawn : MonoBehaviour
     /// </summary>
     IEnumerator Timer()
     {
-        yield return new WaitForSeconds(GlobalConfig.DuckFrequanceTime);
+        yield return new WaitForSeconds(GlobalConfig.DuckFrequencyTime);
         // Range(0,10000) yields 0..9999, so a value of 10000 or more spawns on every roll.
-        if(UnityEngine.Random.Range(0,10000)<GlobalConfig.DuckAIBordProbability)
+        if(UnityEngine.Random.Range(0,10000)<GlobalConfig.DuckAIBornProbability)
             SpawnDuck();
         else
         {

@@ -138,8 +138,8 @@ public static class GlobalConfig
     /// <summary>
     /// Compared against a 0..9999 roll, so this value makes every duck roll succeed.
     /// </summary>
-    public const int DuckAIBordProbability = 100000;
-    public const int DuckFrequanceTime = 8;
+    public const int DuckAIBornProbability = 100000;
+    public const int DuckFrequencyTime = 8;
     public const int DuckGold = 7;
     
     //广告

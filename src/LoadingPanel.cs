@@ -85,6 +85,6 @@ public class LoadingPanel : BaseUI
 		float progress = Mathf.Min(processValue, 1f);
 		progressBar.fillAmount = progress;
 		progressText.text = Mathf.Floor(progress * 100f) + "%";
-		did.text = Singleton<SDKManager>.Instance.inotStr;
+		did.text = Singleton<SDKManager>.Instance.initInfoStr;
 	}
 }

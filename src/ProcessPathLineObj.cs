@@ -107,7 +107,7 @@ public class ProcessPathLineObj : MonoBehaviour
         // instead of running UnlockProcessCmd.
         if (Singleton<UserModel>.Instance.GetMoney() < needMoney)
         {
-            AudioManager.Instance.PlayCoinLakeSound();
+            AudioManager.Instance.PlayCoinLackSound();
             MonoSingleton<UIHelper>.Instance.ShowMoneyLack(1001,1001);
             return;
         }

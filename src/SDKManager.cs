@@ -31,7 +31,7 @@ public class SDKManager : Singleton<SDKManager>
         get { return _realNameInfo; }
     }
 
-    public string inotStr;
+    public string initInfoStr;
 
     public void InitSDK(Action successCallback, Action<int, string> failCallback)
     {
@@ -49,7 +49,7 @@ public class SDKManager : Singleton<SDKManager>
             {
                 Log.D("deviceID = " + lgInitSuccessInfo.DeviceID + "--installID =  " + lgInitSuccessInfo.InstallID +
                       "--ssID = " + lgInitSuccessInfo.SsID + "--userUniqueID=" + lgInitSuccessInfo.UserUniqueID);
-                inotStr = "deviceID = " + lgInitSuccessInfo.DeviceID + "--installID =  " +
+                initInfoStr = "deviceID = " + lgInitSuccessInfo.DeviceID + "--installID =  " +
                           lgInitSuccessInfo.InstallID + "--ssID = " + lgInitSuccessInfo.SsID + "--userUniqueID=" +
                           lgInitSuccessInfo.UserUniqueID;
                 _sucessInfo = new SDKInitSucessInfo();

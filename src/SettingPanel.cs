@@ -94,7 +94,7 @@ public class SettingPanel : BaseUI, IPointerClickHandler
 
     void ShowMusicState()
     {
-        bool isOn = AudioManager.Instance.IsMisucOn;
+        bool isOn = AudioManager.Instance.IsMusicOn;
         musicOn.gameObject.SetActive(isOn);
         musicOff.gameObject.SetActive(!isOn);
     }
@@ -109,7 +109,7 @@ public class SettingPanel : BaseUI, IPointerClickHandler
     private void OnClickMusic()
     {
         // Toggle first, then redraw from AudioManager so the icons follow the stored state.
-        AudioManager.Instance.SetMusicOn(!AudioManager.Instance.IsMisucOn);
+        AudioManager.Instance.SetMusicOn(!AudioManager.Instance.IsMusicOn);
         ShowMusicState();
     }
 

@@ -48,7 +48,7 @@ public class StationLvUpButton : MonoBehaviour
             // always shows.
             if (GetComponentInChildren<CoinShake>() != null)
             {
-                AudioManager.Instance.PlayCoinLakeSound();
+                AudioManager.Instance.PlayCoinLackSound();
             }
             MonoSingleton<UIHelper>.Instance.ShowMoneyLack(1001, 1001);
             return;

@@ -36,12 +36,12 @@ public class TaskDetailPanel : BaseUI
         goldText.text = reward.ToString();
         string desc = Singleton<MainTaskTable>.Instance.GetTbStr(taskId.ToString(), "desc");
         var taskProgressInfo = Singleton<Runtime.Modules.TaskModel>.Instance.GetTaskProgressInfo(taskId);
-        int value1 = taskProgressInfo.value1;
-        int value = taskProgressInfo.value;
-        // value is the target; a zero target gives a float division result of NaN or infinity
+        int current = taskProgressInfo.current;
+        int target = taskProgressInfo.target;
+        // A zero target gives a float division result of NaN or infinity
         // rather than an exception.
-        bar.fillAmount = 1.0f * value1 / value;
-        desc = string.Format(desc, value) + string.Format(" [{0}/{1}]", value1, value);
+        bar.fillAmount = 1.0f * current / target;
+        desc = string.Format(desc, target) + string.Format(" [{0}/{1}]", current, target);
         taskInfo.text = desc;
     }
 

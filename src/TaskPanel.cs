@@ -166,7 +166,7 @@ public class TaskPanel : BaseUI, IPointerClickHandler
         var progress = info.progressString;
         string desc = Singleton<MainTaskTable>.Instance.GetTbStr(taskId.ToString(), "desc");
         // The desc text is a format string whose {0} is the target value.
-        desc = string.Format(desc, info.value);
+        desc = string.Format(desc, info.target);
         taskInfoText.text = desc + progress;
 
         taskInfoText.color = isFinish ? finishColor : Color.white;
@@ -183,7 +183,7 @@ public class TaskPanel : BaseUI, IPointerClickHandler
         }
 
         // Example: 3 of 10 gives a bar at 0.3; a zero target gives NaN or infinity.
-        bar.fillAmount = 1.0f * info.value1 / info.value;
+        bar.fillAmount = 1.0f * info.current / info.target;
         if (Singleton<TaskModel>.Instance.IsCurTaskBegin())
         {
             taskInfoText.GetComponent<TaskInfoObj>().CanClick = false;

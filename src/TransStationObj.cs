@@ -55,7 +55,7 @@ public class TransStationObj : MonoBehaviour
             return;
         if (Singleton<UserModel>.Instance.GetMoney() < Singleton<TransStationLvTable>.Instance.GetTbInt(lv.ToString(), "lvUpCost"))
         {
-            AudioManager.Instance.PlayCoinLakeSound();
+            AudioManager.Instance.PlayCoinLackSound();
             MonoSingleton<UIHelper>.Instance.ShowMoneyLack(GetFactoryId(), GetLineId());
             return;
         }

@@ -145,13 +145,13 @@ public class ExtrasTests
     {
         var dir = StartMain();
         Assert.True(AudioManager.Instance.IsSoundOn);
-        Assert.True(AudioManager.Instance.IsMisucOn);
+        Assert.True(AudioManager.Instance.IsMusicOn);
         Assert.Equal(1, PlayerPrefs.GetInt("Music"));
         AudioManager.Instance.SetMusicOn(false);
 
         StartMain(dir);
         Assert.True(AudioManager.Instance.IsSoundOn);
-        Assert.False(AudioManager.Instance.IsMisucOn);
+        Assert.False(AudioManager.Instance.IsMusicOn);
         Assert.Equal(0, AudioManager.Instance.MusicPlayer.volume);
         AudioManager.Instance.SetMusicOn(true);
         Assert.Equal(1, AudioManager.Instance.MusicPlayer.volume);

@@ -74,10 +74,8 @@ namespace Runtime.Modules.Task
             string progressString = string.Format("[{0}/{1}]", current, target);
             taskProgress.canFinished = canFinish;
             taskProgress.progressString = progressString;
-            // value holds the target and value1 holds the current amount, the reverse of the
-            // argument order.
-            taskProgress.value = target;
-            taskProgress.value1 = current;
+            taskProgress.target = target;
+            taskProgress.current = current;
             return taskProgress;
         }
 
