@@ -6,15 +6,15 @@ namespace Runtime.Commands
 {
     /// <summary>
     /// Spends money to raise a packing station one level; data holds the factory id at index 0 and
-    /// the station id at index 1.
+    /// the line id at index 1.
     /// </summary>
     public class UpgradePackStationCmd : ICommand<List<int>>
     {
         public bool Do(List<int> data)
         {
             var factoryId = data[0];
-            var stationId = data[1];
-            var lv = FactoryModel.Instance.GetBoxStationLv(factoryId, stationId);
+            var lineId = data[1];
+            var lv = FactoryModel.Instance.GetBoxStationLv(factoryId, lineId);
             // The cost is looked up by the current level before the level-up below, so it prices
             // the step from lv to lv+1.
             var cost = PackStationLvTable.Instance.GetTbInt(lv.ToString(), "cost");
@@ -22,7 +22,7 @@ namespace Runtime.Commands
             {
                 return false;
             }
-            FactoryModel.Instance.LvUpBoxStation(factoryId, stationId);
+            FactoryModel.Instance.LvUpBoxStation(factoryId, lineId);
             UserModel.Instance.UseMoney(cost);
             TaskRecordModel.Instance.AddStationLvUp(1);
             return true;
