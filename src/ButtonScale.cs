@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Shrinks the object to 90% while it is pressed and restores it on release.
 /// </summary>
-public class ButtonScale : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, IPointerUpHandler
+public class ButtonScale : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
 	private Button button;
 

@@ -43,7 +43,7 @@ public class GlobalSkillUI : MonoBehaviour
 	private IEnumerator RunCD()
 	{
 		yield return new WaitForSeconds(skillCDTime);
-		skillButton.gameObject.SetActive(value: true);
+		skillButton.gameObject.SetActive(true);
 		timeBar.fillAmount = 1f;
 	}
 
@@ -54,7 +54,7 @@ public class GlobalSkillUI : MonoBehaviour
 		if (!StartSkill)
 		{
 			skillMoneyEarn = 0;
-			Effect.gameObject.SetActive(value: true);
+			Effect.gameObject.SetActive(true);
 			AudioManager.Instance.PlaySkillSound();
 			Singleton<MsgCenter>.Instance.Send(MsgType.SkillBegin);
 			timeBar.fillAmount = 1f;
@@ -72,11 +72,11 @@ public class GlobalSkillUI : MonoBehaviour
 		if (timeBar.fillAmount == 0f)
 		{
 			StartSkill = false;
-			Effect.gameObject.SetActive(value: false);
+			Effect.gameObject.SetActive(false);
 			Singleton<MsgCenter>.Instance.Send(MsgType.SkillEnd);
 			// The boost's earnings are passed to the earn panel as its OnEnter parameter.
 			MonoSingleton<UIManager>.Instance.ShowUI("DongyuanEarnPanel", skillMoneyEarn);
-			skillButton.gameObject.SetActive(value: false);
+			skillButton.gameObject.SetActive(false);
 			StartCoroutine(RunCD());
 		}
 	}
